@@ -1,0 +1,12 @@
+using QFramework;
+using UnityEngine;
+using Starry;
+using UnityEngine.UI;
+
+namespace QFramework
+{
+	public class UIEggPanelData : UIPanelData
+	{
+		public int source;
+	}
+}

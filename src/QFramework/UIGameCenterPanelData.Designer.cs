@@ -1,0 +1,11 @@
+using QFramework;
+using UnityEngine;
+using Starry;
+using UnityEngine.UI;
+
+namespace QFramework
+{
+	public class UIGameCenterPanelData : UIPanelData
+	{
+	}
+}

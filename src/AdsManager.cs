@@ -51,7 +51,7 @@ public class AdsManager : MonoBehaviour
     /// <param name="onRewardClose">视频广告关闭事件</param>
     /// <param name="onOpenMsg">没有视频回调</param>
     /// <param name="onCloseMsg">视频关闭回调</param>
-    public static bool ShowRewardAds(ERewardVideoType type, Action<bool> onRewardClose, Action onOpenMsg, Action onCloseMsg)
+    public static bool ShowRewardAds(ERewardVideoType type, Action<bool> onRewardClose, Action onOpenMsg = null, Action onCloseMsg = null)
     {
         m_RewardVideoType = type;
         RewardCloseHandle = onRewardClose;

@@ -40,7 +40,7 @@ public class WayPointManager : MonoBehaviour
         pathNodes.Add(new Vector3(beginPayPoint.transform.position.x, beginPayPoint.transform.position.y, beginPayPoint.transform.position.z + (m_isReverse ? 1 : -1) * -0.3f) - (m_isReverse ? 1 : -1) * beginPayPoint.m_intervalDistanceOfLine * 1.5f);
         pathNodes.Add(new Vector3(m_allRoomDoor.position.x, m_allRoomDoor.position.y, beginPayPoint.transform.position.z + (m_isReverse ? 1 : -1) * -0.3f));
 
-        // Door point on the xz plane: y becomes 0 and z takes the door's y.
+        // Door point on the xz plane: y becomes 0, x and z are kept.
         pathNodes.Add(m_allRoomDoor.position.Math_Vector3toVector2xz());
 
         // Room ids are shifted by one: room 2 uses Pay2Room1, up to room 5 with Pay2Room4; any

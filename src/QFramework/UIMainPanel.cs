@@ -176,7 +176,7 @@ namespace QFramework
 
             BtnEgg.onClick.AddListener(() =>
             {
-                UIMgr.OpenPanel<UIGetCardPanel>(UILevel.Common);
+                UIMgr.OpenPanel<UIEggPanel>(UILevel.Common);
             });
 
             BtnSkill2_cola.onClick.AddListener(() =>

@@ -139,7 +139,7 @@ namespace QFramework
 			        }
 			        else
 			        {
-				        EventMgr.Notify(EventId.ShowMoney, 2, config.value);
+				        EventMgr.Notify(EventId.ShowMoney, 2, int.Parse(config.value));
 				        BaseSingleton<UserDataManager>.instance.Gem += int.Parse(config.value);
 				        MagicTavernHelper.Track(FaceBookEvents.getDiamond, config.value, 1, key);
 			        }

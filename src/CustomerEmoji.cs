@@ -1,0 +1,9 @@
+/// <summary>
+/// 顾客头顶表情。
+/// </summary>
+public enum CustomerEmoji
+{
+	happy,
+	angry,
+	gift,
+}

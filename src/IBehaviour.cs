@@ -1,0 +1,7 @@
+/// <summary>
+/// 每帧执行一次的行为。
+/// </summary>
+public interface IBehaviour
+{
+	void Behave();
+}

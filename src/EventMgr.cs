@@ -23,7 +23,7 @@ public static class EventMgr
 	{
 		foreach (Action cb in Snapshot<Action>(id))
 		{
-			Call(cb, () => cb());
+			Call(id, cb, () => cb());
 		}
 	}
 
@@ -31,7 +31,7 @@ public static class EventMgr
 	{
 		foreach (Action<T> cb in Snapshot<Action<T>>(id))
 		{
-			Call(cb, () => cb(a));
+			Call(id, cb, () => cb(a));
 		}
 	}
 
@@ -39,7 +39,7 @@ public static class EventMgr
 	{
 		foreach (Action<T1, T2> cb in Snapshot<Action<T1, T2>>(id))
 		{
-			Call(cb, () => cb(a, b));
+			Call(id, cb, () => cb(a, b));
 		}
 	}
 
@@ -102,9 +102,10 @@ public static class EventMgr
 	/// <summary>
 	/// 调用前再查一次（前面的监听可能已注销或销毁它），单个监听的异常只记录，不影响其余监听。
 	/// </summary>
-	private static void Call(Delegate cb, Action invoke)
+	private static void Call(int id, Delegate cb, Action invoke)
 	{
-		if (IsDead(cb))
+		List<Delegate> list;
+		if (IsDead(cb) || !s_listeners.TryGetValue(id, out list) || !list.Contains(cb))
 		{
 			return;
 		}

@@ -61,7 +61,7 @@ namespace QFramework
 	            if (taskInfoA == null || taskInfoB == null) return 1;
 	            float progress1 = BaseSingleton<TaskManager>.instance.GetNumByCondition(taskInfoA.execute_condition, taskInfoA.execute_id) * 1f / taskInfoA.execute_value;
 	            float progress2 = BaseSingleton<TaskManager>.instance.GetNumByCondition(taskInfoB.execute_condition, taskInfoB.execute_id) * 1f / taskInfoB.execute_value;
-	            return progress1 - progress2 < 0 ? 1 : -1;
+	            return progress2.CompareTo(progress1);
             });
             foreach (string key in taskList)
             {

@@ -59,9 +59,10 @@ namespace UnityEngine
         {
             if (s_messages.TryGetValue((type, message), out MethodInfo found)) return found;
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            int arity = message == "OnApplicationPause" ? 1 : 0;   // the only message with an argument (bool)
             for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(flags))
-                    if (m.Name == message && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition) { found = m; break; }
+                    if (m.Name == message && m.GetParameters().Length == arity && !m.IsGenericMethodDefinition) { found = m; break; }
             s_messages[(type, message)] = found;
             return found;
         }
@@ -75,7 +76,7 @@ namespace UnityEngine
             if (m == null) return null;
             try
             {
-                return m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null);
+                return m.Invoke(mb, arg == null ? null : new[] { arg });
             }
             catch (TargetInvocationException e)
             {

@@ -51,16 +51,6 @@ namespace UnityEngine
             return p.m_gameObject.activeInHierarchy;
         }
 
-        internal bool inScene
-        {
-            get
-            {
-                Transform t = transform;
-                while (t.m_parent != null) t = t.m_parent;
-                return !t.m_gameObject.m_template && !t.m_gameObject.m_destroyed;
-            }
-        }
-
         public void SetActive(bool value)
         {
             if (m_destroyed || m_activeSelf == value) return;

@@ -52,8 +52,8 @@ namespace UnityEngine
         // While Player.UI delivers a click or press: the pointer reads as just pressed (Began), whatever the frame state.
         internal static void SetUIPointer(bool down) => s_uiPointer = down;
 
-        // A key held or released; GetKeyUp is true for the frame after a release.
-        internal static void SetKey(KeyCode key, bool down)
+        // A key held or released (public so tests can press keys); GetKeyUp is true for the frame after a release.
+        public static void SetKey(KeyCode key, bool down)
         {
             if (down) s_keys.Add(key);
             else s_keys.Remove(key);

@@ -16,9 +16,6 @@ namespace UnityEngine
             set { m_name = value; }
         }
 
-        public int GetInstanceID() => m_id;
-
-
         // A destroyed object compares equal to null, as in Unity.
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.m_destroyed;
         public static implicit operator bool(Object o) => !IsNull(o);

@@ -1,11 +1,11 @@
-using System.Diagnostics;
+using System;
 
 /// <summary>
 /// 真实时间秒表（不受 Time.timeScale 影响，插屏广告期间 timeScale 为 0）。
 /// </summary>
 public class GameTimer
 {
-	private readonly Stopwatch m_watch = Stopwatch.StartNew();
+	private DateTime m_start = DateTime.UtcNow;
 
 	/// <param name="name">仅作标识</param>
 	public GameTimer(string name)
@@ -17,11 +17,11 @@ public class GameTimer
 	/// </summary>
 	public float GetTotalTime()
 	{
-		return (float)m_watch.Elapsed.TotalSeconds;
+		return (float)(DateTime.UtcNow - m_start).TotalSeconds;
 	}
 
 	public void ResetTime()
 	{
-		m_watch.Restart();
+		m_start = DateTime.UtcNow;
 	}
 }

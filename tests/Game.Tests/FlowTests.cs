@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -210,9 +209,8 @@ public class FlowTests
 	{
 		GameHost.Launch();
 		Player.Step(GameHost.Frame);
-		// The cooldown clock is a real-time stopwatch: age it by 40 s instead of sleeping.
-		Stopwatch watch = (Stopwatch)typeof(GameTimer).GetField("m_watch", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AdsManager.Time_Last_InsertAds);
-		typeof(Stopwatch).GetField("_elapsed", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(watch, 40 * Stopwatch.Frequency);
+		// The cooldown clock runs on real time: start it 40 s ago instead of sleeping.
+		typeof(GameTimer).GetField("m_start", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(AdsManager.Time_Last_InsertAds, DateTime.UtcNow.AddSeconds(-40));
 		int closed = 0;
 		Assert.True(AdsManager.ShowInterstitialAds(EInserType.FromBack, () => closed++));
 		Assert.Equal(0f, Time.timeScale);

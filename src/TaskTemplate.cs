@@ -2343,7 +2343,7 @@ public class TaskTemplate
             tempData.key = "1045";
             tempData.task_name = 2027;
             tempData.task_guide = 3001;
-            tempData.parent_task = 1045;
+            tempData.parent_task = 1044;
             tempData.isFormat = true;
             tempData.execute_condition = "jiage";
             tempData.execute_value = 500;
@@ -2356,7 +2356,7 @@ public class TaskTemplate
             tempData.key = "1046";
             tempData.task_name = 2027;
             tempData.task_guide = 3001;
-            tempData.parent_task = 1046;
+            tempData.parent_task = 1045;
             tempData.isFormat = true;
             tempData.execute_condition = "jiage";
             tempData.execute_value = 1000;
@@ -2369,7 +2369,7 @@ public class TaskTemplate
             tempData.key = "1047";
             tempData.task_name = 2027;
             tempData.task_guide = 3001;
-            tempData.parent_task = 1047;
+            tempData.parent_task = 1046;
             tempData.isFormat = true;
             tempData.execute_condition = "jiage";
             tempData.execute_value = 2500;

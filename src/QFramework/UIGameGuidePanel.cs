@@ -10,7 +10,7 @@ namespace QFramework
     /// 新手引导: runs GuideTemplate rows from mData.guideKey along nextGoOn. A row with text waits
     /// for a tap on the panel; a row with panelUrl/btnUrl passes the tap on to that control (a
     /// direct click on the control counts too); a row with neither ends at once. GuideManager
-    /// opens it again with a new key on each trigger.
+    /// opens it again with a new key on each trigger; one that comes while a row shows is dropped.
     /// </summary>
     public class UIGameGuidePanel : UIPanel
     {
@@ -46,7 +46,11 @@ namespace QFramework
 
         protected override void OnOpen(IUIData uiData)
         {
-            // 新的触发会带着新 key 再次 Open，直接切到那一行
+            // 正在显示的行先看完：入口和顾客会重发触发 2/3，第 4 步由 NextRow 接上
+            if (m_row != null)
+            {
+                return;
+            }
             mData = uiData as UIGameGuidePanelData ?? mData;
             ShowRow(mData.guideKey);
         }

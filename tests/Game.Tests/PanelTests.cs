@@ -257,7 +257,12 @@ public class PanelTests
 		GameHost.Launch();
 		List<int> triggers = new List<int>();
 		EventMgr.Register<int>(GameEvent.GuideEvent, triggers.Add);
-		// Once trigger 2's row (3) has shown, the entrance no longer sends trigger 2.
+		// A trigger that comes while a row shows is dropped; once trigger 2's row (3) has shown,
+		// the entrance no longer sends trigger 2.
+		UIMgr.OpenPanel<UIGameGuidePanel>(UILevel.Toast, new UIGameGuidePanelData { guideKey = 3 });
+		Assert.Equal(Localization.Get("8001"), Guide());
+		Assert.False(GameHost.Data.IsOkGuideStep2);
+		GameHost.SkipGuideRows(2);
 		UIMgr.OpenPanel<UIGameGuidePanel>(UILevel.Toast, new UIGameGuidePanelData { guideKey = 3 });
 		Assert.True(GameHost.Data.IsOkGuideStep2 && GameHost.Data.IsFollowCameraInGuide);
 		Assert.Equal(new Vector3(-2.572387f, -6.18529f, 0), Camera.main.transform.localPosition);
@@ -279,11 +284,15 @@ public class PanelTests
 		// With step 4 done, a chain ending before step 4's row goes on there (toHome closes the centre);
 		// the last row ends the guide.
 		GameHost.Data.IsOkGuideStep4 = true;
+		UIMgr.ClosePanel<UIGameGuidePanel>();
+		Player.Step(GameHost.Frame);
 		UIMgr.OpenPanel<UIGameGuidePanel>(UILevel.Toast, new UIGameGuidePanelData { guideKey = 2 });
 		GameHost.Click("UIGameGuidePanel/BtnMask");
 		Assert.Equal(Localization.Get("8005"), Guide());
 		Assert.Null(UIMgr.GetPanel<UIGameCenterPanel>());
 		Assert.False(GameHost.Data.IsFollowCameraInGuide);
+		UIMgr.ClosePanel<UIGameGuidePanel>();
+		Player.Step(GameHost.Frame);
 		UIMgr.OpenPanel<UIGameGuidePanel>(UILevel.Toast, new UIGameGuidePanelData { guideKey = 21 });
 		Assert.Null(UIMgr.GetPanel<UIGameGuidePanel>());
 		Assert.Equal(new Vector3(-7.840736f, 4.98168f, 0), Camera.main.transform.localPosition);

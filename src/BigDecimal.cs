@@ -6,7 +6,7 @@ using System.Numerics;
 /// 任意大小的十进制数：值 = m_mantissa × 10^(-m_scale)。总是去掉小数末尾的 0，
 /// 所以同一个值只有一种表示（Equals / GetHashCode 依赖这一点）。默认值为 0。
 /// </summary>
-public struct BigDecimal : IEquatable<BigDecimal>, IComparable<BigDecimal>
+public struct BigDecimal : IEquatable<BigDecimal>
 {
 	private readonly BigInteger m_mantissa;
 	private readonly int m_scale;
@@ -108,7 +108,7 @@ public struct BigDecimal : IEquatable<BigDecimal>, IComparable<BigDecimal>
 		return new BigDecimal(a.m_mantissa * b.m_mantissa, a.m_scale + b.m_scale);
 	}
 
-	public int CompareTo(BigDecimal other)
+	private int CompareTo(BigDecimal other)
 	{
 		Align(this, other, out BigInteger ma, out BigInteger mb);
 		return ma.CompareTo(mb);
@@ -116,8 +116,6 @@ public struct BigDecimal : IEquatable<BigDecimal>, IComparable<BigDecimal>
 
 	public static bool operator >(BigDecimal a, BigDecimal b) { return a.CompareTo(b) > 0; }
 	public static bool operator <(BigDecimal a, BigDecimal b) { return a.CompareTo(b) < 0; }
-	public static bool operator >=(BigDecimal a, BigDecimal b) { return a.CompareTo(b) >= 0; }
-	public static bool operator <=(BigDecimal a, BigDecimal b) { return a.CompareTo(b) <= 0; }
 	public static bool operator ==(BigDecimal a, BigDecimal b) { return a.Equals(b); }
 	public static bool operator !=(BigDecimal a, BigDecimal b) { return !a.Equals(b); }
 

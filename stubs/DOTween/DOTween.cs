@@ -57,13 +57,11 @@ namespace DG.Tweening
 			Player.OnReset += () => { s_tweens.Clear(); s_runner = null; };
 		}
 
-		/// <summary>Kills every running tween without completing it; returns how many were killed.</summary>
-		public static int KillAll()
+		/// <summary>Kills every running tween without completing it.</summary>
+		public static void KillAll()
 		{
-			int n = s_tweens.Count;
 			foreach (var t in s_tweens) t.active = false;
 			s_tweens.Clear();
-			return n;
 		}
 
 		internal static T Add<T>(T t) where T : Tween

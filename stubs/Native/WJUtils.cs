@@ -21,7 +21,6 @@ public static class WJUtils
 	internal static bool s_bannerVisible;
 
 	public static string LastOpenedURL { get; private set; }
-	public static string LastMessageBox { get; private set; }
 	public static string LastSharedText { get; private set; }
 	public static int LastAction { get; private set; }
 	public static string LastActionParam { get; private set; }
@@ -37,7 +36,7 @@ public static class WJUtils
 			onAdsClick = null;
 			s_unlocked.Clear();
 			s_bannerVisible = false;
-			LastOpenedURL = LastMessageBox = LastSharedText = LastActionParam = null;
+			LastOpenedURL = LastSharedText = LastActionParam = null;
 			LastAction = 0;
 		};
 	}
@@ -147,7 +146,6 @@ public static class WJUtils
 
 	public static void ShowMessageBox(string message)
 	{
-		LastMessageBox = message;
 		Debug.Log("WJUtils: message box \"" + message + "\"");
 	}
 }

@@ -21,7 +21,6 @@ namespace QFramework
 	{
 		Bg,
 		Common,
-		PopUI,
 		Forward,
 		Toast,
 	}

@@ -13,8 +13,6 @@ public enum InterpType
 public enum RepeatType
 {
 	Once,
-	Loop,
-	PingPang,
 }
 
 /// <summary>
@@ -29,11 +27,8 @@ public static class AnimSystem
 		public Vector3 from;
 		public Vector3 to;
 		public float duration;
-		public float delay;
 		public float elapsed;
 		public bool ignoreTimeScale;
-		public RepeatType repeatType;
-		public int repeatsLeft; // loops still to play after this one; negative = forever
 		public AnimCallBack callback;
 		public bool dead;
 	}
@@ -43,13 +38,13 @@ public static class AnimSystem
 	public static void Scale(GameObject go, Vector3? from, Vector3 to, float time, InterpType interp, bool ignoreTimeScale,
 		RepeatType repeatType, int repeatCount, float delayTime, AnimCallBack callBack)
 	{
-		Add(go, true, from ?? go.transform.localScale, to, time, delayTime, ignoreTimeScale, repeatType, repeatCount, callBack);
+		Add(go, true, from ?? go.transform.localScale, to, time, ignoreTimeScale, callBack);
 	}
 
 	public static void UguiMove(GameObject go, Vector3? from, Vector3 to, float time, float delayTime, InterpType interp,
 		bool ignoreTimeScale, RepeatType repeatType, int repeatCount, AnimCallBack callBack)
 	{
-		Add(go, false, from ?? go.transform.localPosition, to, time, delayTime, ignoreTimeScale, repeatType, repeatCount, callBack);
+		Add(go, false, from ?? go.transform.localPosition, to, time, ignoreTimeScale, callBack);
 	}
 
 	/// <summary>Stops every animation on go where it stands; with isCallBack its callback runs.</summary>
@@ -64,17 +59,16 @@ public static class AnimSystem
 		}
 	}
 
-	private static void Add(GameObject go, bool isScale, Vector3 from, Vector3 to, float time, float delay, bool ignoreTimeScale,
-		RepeatType repeatType, int repeatCount, AnimCallBack callBack)
+	// Both callers play once with no delay, so repeatType, repeatCount and delayTime are not used.
+	private static void Add(GameObject go, bool isScale, Vector3 from, Vector3 to, float time, bool ignoreTimeScale, AnimCallBack callBack)
 	{
 		Timer.EnsureRunner();
 		var a = new Anim
 		{
-			target = go, isScale = isScale, from = from, to = to, duration = time, delay = delay,
-			ignoreTimeScale = ignoreTimeScale, repeatType = repeatType, callback = callBack,
-			repeatsLeft = repeatType == RepeatType.Once ? 0 : (repeatCount < 0 ? -1 : Math.Max(0, repeatCount - 1)),
+			target = go, isScale = isScale, from = from, to = to, duration = time,
+			ignoreTimeScale = ignoreTimeScale, callback = callBack,
 		};
-		if (delay <= 0f) Apply(a, 0f);
+		Apply(a, 0f);
 		s_anims.Add(a);
 	}
 
@@ -89,30 +83,13 @@ public static class AnimSystem
 				s_anims.Remove(a);
 				continue;
 			}
-			float dt = a.ignoreTimeScale ? unscaledDt : scaledDt;
-			if (a.delay > 0f)
-			{
-				a.delay -= dt;
-				if (a.delay > 0f) continue;
-				dt = -a.delay;
-			}
-			a.elapsed += dt;
+			a.elapsed += a.ignoreTimeScale ? unscaledDt : scaledDt;
 			if (a.elapsed < a.duration)
 			{
 				Apply(a, a.elapsed / a.duration);
 				continue;
 			}
 			Apply(a, 1f);
-			if (a.repeatsLeft != 0)
-			{
-				if (a.repeatsLeft > 0) a.repeatsLeft--;
-				a.elapsed = 0f;
-				if (a.repeatType == RepeatType.PingPang)
-				{
-					var f = a.from; a.from = a.to; a.to = f;
-				}
-				continue;
-			}
 			a.dead = true;
 			s_anims.Remove(a);
 			Invoke(a);

@@ -6,16 +6,12 @@ namespace UnityEngine
     {
         public float speed = 1f;
 
-        // The last state passed to Play, with its layer and normalized time (for tests).
+        // The last state passed to Play.
         public string CurrentState { get; private set; }
-        public int CurrentLayer { get; private set; }
-        public float CurrentTime { get; private set; }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
             CurrentState = stateName;
-            CurrentLayer = layer;
-            CurrentTime = normalizedTime;
         }
     }
 }

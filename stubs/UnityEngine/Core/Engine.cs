@@ -103,8 +103,8 @@ namespace UnityEngine
 
         // ---------- activation ----------
 
-        // Brings components in line with their object's state: Awake the first time the object is live,
-        // OnEnable/OnDisable as live-and-enabled changes. Only the given component, or the whole subtree.
+        // Brings components in line with their object's state: Awake the first time the object is live.
+        // Only the given component, or the whole subtree.
         internal static void Refresh(GameObject go, Component only = null)
         {
             if (s_silent || go.m_destroyed) return;
@@ -132,12 +132,6 @@ namespace UnityEngine
                     mb.m_awoken = true;
                     Send(mb, "Awake");
                     live = !mb.m_destroyed && mb.m_gameObject.activeInHierarchy;
-                }
-                bool enable = live && mb.m_awoken && mb.enabled;
-                if (enable != mb.m_onEnableSent)
-                {
-                    mb.m_onEnableSent = enable;
-                    Send(mb, enable ? "OnEnable" : "OnDisable");
                 }
             }
             if (c.m_live != live && !c.m_destroyed)
@@ -173,8 +167,6 @@ namespace UnityEngine
             if (!s_silent)
             {
                 foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true))
-                    if (mb.m_onEnableSent) { mb.m_onEnableSent = false; Send(mb, "OnDisable"); }
-                foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true))
                     if (mb.m_awoken && !mb.m_destroyed) Send(mb, "OnDestroy");
                 if (go.m_destroyed) return;
             }
@@ -186,7 +178,6 @@ namespace UnityEngine
 
         static void SendDestroyMessages(MonoBehaviour mb)
         {
-            if (mb.m_onEnableSent) { mb.m_onEnableSent = false; Send(mb, "OnDisable"); }
             if (mb.m_awoken) Send(mb, "OnDestroy");
         }
 

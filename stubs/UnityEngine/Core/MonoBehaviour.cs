@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool m_awoken;
         [NonSerialized] internal bool m_started;
-        [NonSerialized] internal bool m_onEnableSent;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         internal readonly byte[] m_data;
         internal AssetBundle(byte[] data) { m_data = data; }
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     // http(s) URLs load through HttpClient; file:// URLs and plain paths are read from disk.
@@ -66,7 +65,6 @@ namespace UnityEngine
 
         public string url { get; }
         public bool isDone => m_finished || m_task.IsCompleted;
-        public float progress => isDone ? 1f : 0f;
         public override bool keepWaiting => !isDone;
 
         public string error { get { Finish(); return m_error; } }

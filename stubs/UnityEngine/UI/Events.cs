@@ -73,7 +73,6 @@ namespace UnityEngine.Events
 	{
 		[SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
-		public int GetPersistentEventCount() { return m_PersistentCalls == null ? 0 : m_PersistentCalls.Count; }
 
 		public void AddPersistentCall(PersistentCall call)
 		{
@@ -99,7 +98,6 @@ namespace UnityEngine.Events
 		[NonSerialized] List<UnityAction> m_Calls;
 
 		public void AddListener(UnityAction call) { (m_Calls ??= new List<UnityAction>()).Add(call); }
-		public void RemoveListener(UnityAction call) { m_Calls?.Remove(call); }
 		public void RemoveAllListeners() { m_Calls?.Clear(); }
 		public override Type ValueType => null;
 
@@ -118,7 +116,6 @@ namespace UnityEngine.Events
 		[NonSerialized] List<UnityAction<T0>> m_Calls;
 
 		public void AddListener(UnityAction<T0> call) { (m_Calls ??= new List<UnityAction<T0>>()).Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { m_Calls?.Remove(call); }
 		public void RemoveAllListeners() { m_Calls?.Clear(); }
 		public override Type ValueType => typeof(T0);
 

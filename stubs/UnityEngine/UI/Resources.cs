@@ -12,7 +12,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
 		/// <summary>A view gives a template GameObject (not in the scene), an atlas a SpriteAtlas; both are
 		/// loaded once per path. A missing file gives null.</summary>

@@ -38,7 +38,7 @@ namespace UnityEngine.UI
 			set
 			{
 				if (m_IsOn == value) return;
-				if (!value && m_Group != null && !m_Group.allowSwitchOff && !m_Group.AnyOtherOn(this)) return;
+				if (!value && m_Group != null && !m_Group.AnyOtherOn(this)) return;
 				m_IsOn = value;
 				if (value && m_Group != null) m_Group.TurnOthersOff(this);
 				onValueChanged.Invoke(value);
@@ -74,7 +74,6 @@ namespace UnityEngine.UI
 
 	public class ToggleGroup : UIBehaviour
 	{
-		public bool allowSwitchOff;
 		[SerializeField] internal List<Toggle> m_Toggles = new List<Toggle>();
 
 		internal bool AnyOtherOn(Toggle toggle)

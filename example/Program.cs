@@ -90,16 +90,44 @@ public static class Program
 
 	/// <summary>
 	/// A path under the UI root, with or without the level object: "UIMainPanel/BtnGrowUp".
+	/// A part "name#k" is the k-th (from 1) of the children with that name.
 	/// </summary>
 	static GameObject FindUI(string path)
 	{
 		Transform root = UIMgr.Root;
-		Transform found = root.Find(path);
+		Transform found = FindPath(root, path);
 		for (int i = 0; found == null && i < root.childCount; i++)
 		{
-			found = root.GetChild(i).Find(path);
+			found = FindPath(root.GetChild(i), path);
 		}
 		return found != null ? found.gameObject : null;
+	}
+
+	static Transform FindPath(Transform node, string path)
+	{
+		foreach (string part in path.Split('/'))
+		{
+			int hash = part.LastIndexOf('#');
+			if (hash < 0)
+			{
+				node = node.Find(part);
+			}
+			else
+			{
+				string name = part.Substring(0, hash);
+				int k = int.Parse(part.Substring(hash + 1), CultureInfo.InvariantCulture);
+				Transform parent = node;
+				node = null;
+				for (int i = 0; i < parent.childCount && node == null; i++)
+				{
+					if (parent.GetChild(i).name == name && --k == 0)
+						node = parent.GetChild(i);
+				}
+			}
+			if (node == null)
+				return null;
+		}
+		return node;
 	}
 
 	static void Show(string path)

@@ -44,7 +44,7 @@ namespace QFramework
 			BtnUp.onClick.RemoveAllListeners();
 			BtnUp.onClick.AddListener(delegate
 			{
-				if (CoinManager.instance.TryUseMoney(MontyType.coin ,new BigDecimal(missionTemplate.golden.ToString("0." + new string('#', 339))))) //使用金币解锁新房间
+				if (UserDataManager.instance.RoomDatas.Count+1 == int.Parse(m_key) && CoinManager.instance.TryUseMoney(MontyType.coin ,new BigDecimal(missionTemplate.golden.ToString("0." + new string('#', 339))))) //使用金币解锁新房间
 				{
 					RoomData data = new RoomData();
 					// The new room id is the count after adding, keeping ids equal to list

@@ -27,10 +27,15 @@ namespace QFramework
 			TopList.GetChild(4).Find("Value").GetComponent<Text>().text = string.Format(Localization.Get("1038"),11);
 			TopList.GetChild(5).Find("Value").GetComponent<Text>().text = string.Empty;
 
-			// Needs at least five rooms in RoomDatas, since room 5 reads index 4.
+			// Rows of rooms not yet bought are hidden.
 			for (int i = 2; i <= 5; i++)
 			{
-				InitBottomData(BottomList.GetChild(i-2),i);
+				var isOwned = i <= UserDataManager.instance.RoomDatas.Count;
+				BottomList.GetChild(i-2).gameObject.SetActiveOptimize(isOwned);
+				if (isOwned)
+				{
+					InitBottomData(BottomList.GetChild(i-2),i);
+				}
 			}
 		}
 

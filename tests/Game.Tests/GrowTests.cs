@@ -147,12 +147,16 @@ public class GrowTests
 		Assert.Equal(2, GameHost.Data.RoomDatas.Count);
 		Assert.NotNull(UIMgr.GetPanel<UIGameCenterPanel>());
 
-		Give("2500");
+		Give("22500");
+		Player.Click(list.GetChild(3).Find("BtnUp").gameObject);
+		Player.Step(GameHost.Frame);
+		Assert.Equal(2, GameHost.Data.RoomDatas.Count);
+		Assert.Equal(22500, Coins);
 		Player.Click(buy);
 		Player.Step(GameHost.Frame);
 		Assert.Equal(3, GameHost.Data.RoomDatas.Count);
 		Assert.Equal("3", GameHost.Data.RoomDatas[2].id);
-		Assert.Equal(500, Coins);
+		Assert.Equal(20500, Coins);
 		Assert.Null(UIMgr.GetPanel<UIGameCenterPanel>());
 		Assert.True(Map.Find("Rooms/Room3").gameObject.activeSelf);
 		Assert.Equal(1, Map.Find("Rooms/Room3/Machines").childCount);
@@ -200,14 +204,11 @@ public class GrowTests
 	}
 
 	[Fact]
-	public void StatisticsShowEachServiceRoomsIncomeLines()
+	public void StatisticsShowTheOwnedServiceRoomsIncomeLinesAndHideTheOthers()
 	{
-		// the panel fills rows for rooms 2..5 from RoomDatas[1..4], so the save owns all five
 		Start(",\"RoomDatas\":[{\"id\":\"1\",\"main_carrierNum_lv\":1,\"main_price_lv\":1,\"main_speed_lv\":1}," +
 			"{\"id\":\"2\",\"main_carrierNum_lv\":3,\"main_price_lv\":1,\"main_speed_lv\":1}," +
-			"{\"id\":\"3\",\"main_carrierNum_lv\":2,\"main_price_lv\":2,\"main_speed_lv\":1}," +
-			"{\"id\":\"4\",\"main_carrierNum_lv\":1,\"main_price_lv\":1,\"main_speed_lv\":1}," +
-			"{\"id\":\"5\",\"main_carrierNum_lv\":4,\"main_price_lv\":1,\"main_speed_lv\":1}]");
+			"{\"id\":\"3\",\"main_carrierNum_lv\":2,\"main_price_lv\":2,\"main_speed_lv\":1}]");
 		GameHost.Click("UIMainPanel/BtnManager");
 		GameHost.Click(Center + "Toggle3");
 		Assert.False(Active(Center + "Contents/Content1"));
@@ -215,8 +216,6 @@ public class GrowTests
 		{
 			new[] { "Room2", "Lv.1", "6", "18", "3人" },
 			new[] { "Room3", "Lv.2", "40", "80", "2人" },
-			new[] { "Room4", "Lv.1", "60", "60", "1人" },
-			new[] { "Room5", "Lv.1", "150", "600", "4人" },
 		};
 		foreach (string[] row in rows)
 		{
@@ -226,6 +225,8 @@ public class GrowTests
 			Assert.Equal(row[3], GameHost.Text(r + "List/Total/Value"));
 			Assert.Equal(row[4], GameHost.Text(r + "List/Count/Value"));
 		}
+		Assert.False(Active(Center + "Contents/Content3/BottomList/Room4"));
+		Assert.False(Active(Center + "Contents/Content3/BottomList/Room5"));
 	}
 
 	[Fact]

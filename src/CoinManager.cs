@@ -25,7 +25,7 @@ public class CoinManager : BaseSingleton<CoinManager>
         if (showTip)
         {
         }
-        Common.PlaySoundEffect("Common:sound_golden");
+        if (Voice.GetVoice()) Common.PlaySoundEffect("Common:sound_golden");
     }
     /// <summary>
     /// 添加金币  int

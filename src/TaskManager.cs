@@ -38,6 +38,7 @@ public class TaskManager : BaseSingleton<TaskManager>
 
     public void Init()
     {
+        GetCurTasks();
     }
 
     /// <summary>

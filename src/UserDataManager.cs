@@ -122,7 +122,7 @@ public class UserDataManager : BaseSingleton<UserDataManager>
 	public List<CardStruct> CustomerCards { get { return m_data.CustomerCards; } set { m_data.CustomerCards = value; } }
 	public List<string> CurTasks { get { return m_data.CurTasks; } set { m_data.CurTasks = value; } }
 	public BigDecimal TotalCoin { get { return m_totalCoin; } set { m_totalCoin = value; } }
-	public int Gem { get { return m_data.Gem; } set { m_data.Gem = value; } }
+	public int Gem { get { return m_data.Gem; } set { m_data.Gem = value; EventMgr.Notify((int)EventType.RefreshUILogo); } }
 	public int CurRoomId { get { return m_data.CurRoomId; } set { m_data.CurRoomId = value; } }
 	public int VisitorRateId { get { return m_data.VisitorRateId; } set { m_data.VisitorRateId = value; } }
 	public float VisitorBuffTime { get { return m_data.VisitorBuffTime; } set { m_data.VisitorBuffTime = value; } }

@@ -35,7 +35,7 @@ namespace QFramework
 
 		protected override void OnOpen(IUIData uiData)
 		{
-			Common.PlaySoundEffect("Common:sound_eggmachine");
+			if (Voice.GetVoice()) Common.PlaySoundEffect("Common:sound_eggmachine");
 			// The card is drawn only when the timer fires, so closing early draws nothing.
 			Timer.AddTimer(2, false, 1, "eggClose", (_)=>
 			{

@@ -23,6 +23,7 @@ namespace QFramework
         private UIGameGuidePanelData mPrivateData = null;
 
         private GuideTemplate m_row;
+        private static Quaternion s_cameraRotation;
         /// <summary>
         /// Counts shown rows, so a pass-on click that already advanced is not advanced twice.
         /// </summary>
@@ -81,11 +82,11 @@ namespace QFramework
             }
             if (m_row.followCamera == 1)
             {
-                UserDataManager.instance.IsFollowCameraInGuide = true;
+                FollowCamera(true);
             }
             else if (m_row.followCamera == 2)
             {
-                UserDataManager.instance.IsFollowCameraInGuide = false;
+                FollowCamera(false);
             }
             MoveCamera(m_row.camereMove);
 
@@ -150,7 +151,7 @@ namespace QFramework
 
         private void FinishGuide()
         {
-            UserDataManager.instance.IsFollowCameraInGuide = false;
+            FollowCamera(false);
             UserDataManager.instance.IsOpenGuide = false;
             EventMgr.Notify(EventStringDefine.LannesBegin);
             CloseSelf();
@@ -305,6 +306,25 @@ namespace QFramework
             {
                 UIMgr.ClosePanel<UIGameCenterPanel>();
             }
+        }
+
+        /// <summary>
+        /// 跟随顾客时镜头会转向顾客（Customer.LateUpdate），停止跟随时转回开始跟随前的朝向
+        /// </summary>
+        private static void FollowCamera(bool follow)
+        {
+            if (Camera.main != null && follow != UserDataManager.instance.IsFollowCameraInGuide)
+            {
+                if (follow)
+                {
+                    s_cameraRotation = Camera.main.transform.rotation;
+                }
+                else
+                {
+                    Camera.main.transform.rotation = s_cameraRotation;
+                }
+            }
+            UserDataManager.instance.IsFollowCameraInGuide = follow;
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ namespace QFramework
 	public class UILeafletSubPanel : UIElement
 	{
 		int m_curDataId = 0;
+		bool m_isBuffShown = false;
 		[SerializeField]  public  Text  TextTitleName;
 		[SerializeField]  public  Image  Slider;
 		[SerializeField]  public  Text  TextTime;
@@ -204,12 +205,15 @@ namespace QFramework
 			if (UserDataManager.instance.VisitorBuffTime > 0)
 			{
 				// Runs only while time is left.
+				m_isBuffShown           = true;
 				Slider.fillAmount       = UserDataManager.instance.VisitorBuffTime / UserDataManager.instance.VisitorBuffAllTime;
 				TextTime.text           = UserDataManager.instance.VisitorBuffTime.TransTimeSecondIntToString();
-				if (UserDataManager.instance.VisitorBuffTime <= 0)
-				{
-					FlushPanel();
-				}
+			}
+			else if (m_isBuffShown)
+			{
+				// The boost has ended: refreshed once.
+				m_isBuffShown = false;
+				FlushPanel();
 			}
 		}
 

@@ -114,7 +114,7 @@ namespace QFramework
             {
                 if (isEnoughToBuy && !isMaxLv)
                 {
-	                Common.PlaySoundEffect("Common:sound_cultivate");
+	                if (Voice.GetVoice()) Common.PlaySoundEffect("Common:sound_cultivate");
                     //扣除相应货币
                     UserDataManager.instance.Gem -= (int)needGem;
                     // The first purchase both hires and raises the level from 0 to 1; later

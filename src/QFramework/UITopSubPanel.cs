@@ -72,8 +72,6 @@ namespace QFramework
 
         private void FlushCoinDisplay()
         {
-            // Gems are refreshed together with coins, so a gem change shows only when a
-            // money-changed event or a reopen follows.
             TotalCoin.text = UnitConversion.StringDisplay(BaseSingleton<UserDataManager>.instance.TotalCoin.GetValue());
             TotalGem.text = BaseSingleton<UserDataManager>.instance.Gem.ToString();
         }

@@ -112,9 +112,9 @@ public class FlowTests
 		GameHost.Launch();
 		Assert.Equal("0", GameHost.Text("UITopSubPanel/Offset/Coin/TotalCoin"));
 		GameHost.Data.Gem = 12;
+		Assert.Equal("12", GameHost.Text("UITopSubPanel/Offset/Gem/TotalGem"));
 		CoinManager.instance.AddCoin("1234567");
 		Assert.Equal("1.23M", GameHost.Text("UITopSubPanel/Offset/Coin/TotalCoin"));
-		Assert.Equal("12", GameHost.Text("UITopSubPanel/Offset/Gem/TotalGem"));
 		Assert.True(CoinManager.instance.TryUseMoney(MontyType.coin, new BigDecimal("234567")));
 		Assert.Equal("1M", GameHost.Text("UITopSubPanel/Offset/Coin/TotalCoin"));
 

@@ -194,11 +194,12 @@ public class GrowTests
 		GameHost.Wait(2);
 		Assert.Equal("09:58", GameHost.Text(C + "TextTime"));
 
-		GameHost.Click("UIGameCenterPanel/BtnClose");
 		Player.Run(597, 0.25f);
 		Assert.Equal(1, GameHost.Data.VisitorRateId);
 		Player.Run(2, 0.25f);
 		Assert.Equal(0, GameHost.Data.VisitorRateId);
+		Assert.True(Active(C + "BtnGet"));
+		Assert.Equal("00:00", GameHost.Text(C + "TextTime"));
 		Assert.Equal(0, GameHost.Data.VisitorBuffTime);
 		Assert.Equal(baseRate, GameHost.Data.GetlineRate(false));
 	}

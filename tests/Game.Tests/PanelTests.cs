@@ -71,6 +71,7 @@ public class PanelTests
 	{
 		// Reception price level 25 meets coin task 2001 (1315 coins); achievement 1025 (two rooms, 50 gems) is met from the start.
 		Start(d => { d.IsOpenGuide = false; d.RoomDatas[0].main_price_lv = 25; });
+		Assert.True(Active("UIMainPanel/BtnTask/Red"));
 		GameHost.Click("UIMainPanel/BtnTask");
 		Transform coinRow = Row("UITaskPanel/Content1", "25/25");
 		Assert.Equal(Localization.Get("2001"), coinRow.Find("NameBg/Name").GetComponent<Text>().text);
@@ -226,6 +227,7 @@ public class PanelTests
 		GameHost.Launch();
 		List<int> triggers = new List<int>();
 		EventMgr.Register<int>(GameEvent.GuideEvent, triggers.Add);
+		Vector3 look = Camera.main.transform.forward;
 		Assert.Equal(Localization.Get("8001"), Guide());
 		GameHost.Click("UIGameGuidePanel/BtnMask");
 		Assert.Equal(Localization.Get("8002"), Guide());
@@ -242,6 +244,7 @@ public class PanelTests
 		Assert.True(Active("UIMainPanel/BtnGrowUp"));
 		GameHost.SkipGuideRows(16);
 		Assert.Null(UIMgr.GetPanel<UIGameGuidePanel>());
+		Assert.True((look - Camera.main.transform.forward).magnitude < 1e-4f);
 		Assert.Equal(new[] { 2, 3, 4 }, triggers);
 		Assert.False(GameHost.Data.IsOpenGuide);
 		Assert.True(GameHost.Data.IsOpenLannes);

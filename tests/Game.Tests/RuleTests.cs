@@ -51,19 +51,20 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void GemsSpendAsWholeNumbersAndOnlyASpendRefreshes()
+	public void GemsSpendAsWholeNumbersAndEveryGemChangeRefreshes()
 	{
 		GameHost.Reset();
 		int refreshes = 0;
 		EventMgr.Register(EventId.MoneyChangedEvent, () => refreshes++);
 		GameHost.Data.Gem = 5;
+		Assert.Equal(1, refreshes);
 		Assert.False(CoinManager.instance.TryUseMoney(MontyType.gem, D("6")));
 		Assert.Equal(5, GameHost.Data.Gem);
-		Assert.Equal(0, refreshes);
+		Assert.Equal(1, refreshes);
 		Assert.True(CoinManager.instance.IsEnoughToBuy(MontyType.gem, D("5")));
 		Assert.True(CoinManager.instance.TryUseMoney(MontyType.gem, D("5")));
 		Assert.Equal(0, GameHost.Data.Gem);
-		Assert.Equal(1, refreshes);
+		Assert.Equal(3, refreshes);
 	}
 
 	[Fact]

@@ -198,18 +198,23 @@ public class ServiceTests
 	}
 
 	[Fact]
-	public void ButtonSoundPlaysOnlyWhileSoundIsOn()
+	public void SoundsPlayOnlyWhileSoundIsOn()
 	{
 		GameHost.Reset();
 		Voice.SetVoice(false);
 		Launch(true);
 		GameHost.Click("UIMainPanel/BtnSetting");
 		Assert.Null(Common.LastSoundEffect);
+		CoinManager.instance.AddCoin(5f);
+		UIMgr.OpenPanel<UIEggPanel>(UILevel.Common);
+		Assert.Null(Common.LastSoundEffect);
 		GameHost.Click("UISettingPanel/BtnRedSound");
 		GameHost.Click("UISettingPanel/BtnClose");
 		Assert.Null(Common.LastSoundEffect);
 		GameHost.Click("UIMainPanel/BtnSetting");
 		Assert.Equal("Common:sound_button", Common.LastSoundEffect);
+		CoinManager.instance.AddCoin(5f);
+		Assert.Equal("Common:sound_golden", Common.LastSoundEffect);
 	}
 
 	[Fact]

@@ -226,7 +226,12 @@ public class CardManager : BaseSingleton<CardManager>
     /// <returns></returns>
     public double GetIncomeSec()
     {
-        double res = 1;//放置所有的产出        
+        double res = 0;//放置所有的产出：Σ(房间单客收入 × 机器数 ÷ 游玩时长)
+        var userData = BaseSingleton<UserDataManager>.instance;
+        for (int i = 0; i < userData.RoomDatas.Count; i++)
+        {
+            res += GetTotalIncome(i + 1) * userData.RoomDatas[i].main_carrierNum_lv / userData.FinalSpeedTime;
+        }
         return res;
     }
 
@@ -255,7 +260,8 @@ public class CardManager : BaseSingleton<CardManager>
     /// <returns></returns>
     public BigDecimal GetOfflineRewardByTime(int second)
     {
-        // Example: a rate of 1 over 3600 seconds gives "3600".
+        // Income per second times the seconds, cut to whole coins: 2.5 a second over 3600 seconds
+        // gives "9000".
         BigDecimal cold = new BigDecimal(GetIntString((GetIncomeSec() * second * 1d).ToString()));
         return cold;
     }

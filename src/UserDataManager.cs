@@ -246,13 +246,8 @@ public class UserDataManager : BaseSingleton<UserDataManager>
 	/// </summary>
 	public float GetBeverageIncome()
 	{
-		double perSecond = 0;
-		for (int i = 0; i < RoomDatas.Count; i++)
-		{
-			perSecond += BaseSingleton<CardManager>.instance.GetTotalIncome(i + 1) * RoomDatas[i].main_carrierNum_lv / FinalSpeedTime;
-		}
-		// 商店收益 = Σ(房间单客收入 × 机器数 ÷ 游玩时长) × lannes_time_min 秒
-		return (float)(perSecond * GlobalTemplate.Tem("lannes_time_min").goobal_num);
+		// 商店收益 = 每秒产出 × lannes_time_min 秒
+		return (float)(BaseSingleton<CardManager>.instance.GetIncomeSec() * GlobalTemplate.Tem("lannes_time_min").goobal_num);
 	}
 
 	/// <summary>

@@ -130,19 +130,19 @@ public class FlowTests
 		GameHost.Wait(1);
 		GameHost.Data.Gem = 25;
 		RestartAway(30);
-		Assert.Equal("1.8K", GameHost.Text("UIOfflineRewardPanel/TextGetCoin"));
+		Assert.Equal("4.5K", GameHost.Text("UIOfflineRewardPanel/TextGetCoin"));
 		Assert.Equal("最多2小时0分钟", GameHost.Text("UIOfflineRewardPanel/TextMaxTime"));
 		string coins = Coins;
 		Tap("UIOfflineRewardPanel/BtnClose");
 		Assert.Null(UIMgr.GetPanel<UIOfflineRewardPanel>());
-		Assert.InRange(double.Parse(Coins) - double.Parse(coins), 1800, 1802);
+		Assert.InRange(double.Parse(Coins) - double.Parse(coins), 4500, 4502);
 
 		RestartAway(180);
 		Assert.Equal("你的宠物店已经开发了2小时0分钟0秒", GameHost.Text("UIOfflineRewardPanel/TextOffLineTime"));
-		Assert.Equal("7.2K", GameHost.Text("UIOfflineRewardPanel/TextGetCoin"));
+		Assert.Equal("18K", GameHost.Text("UIOfflineRewardPanel/TextGetCoin"));
 		coins = Coins;
 		Tap("UIOfflineRewardPanel/BtnGet");
-		Assert.Equal(Plus(coins, 14400), Coins);
+		Assert.Equal(Plus(coins, 36000), Coins);
 		Assert.Equal(5, GameHost.Data.Gem);
 		Assert.Null(UIMgr.GetPanel<UIOfflineRewardPanel>());
 
@@ -153,7 +153,7 @@ public class FlowTests
 		Assert.NotNull(UIMgr.GetPanel<UIOfflineRewardPanel>());
 		int ads = GameHost.Data.Condition_rewardAd_num;
 		Tap("UIOfflineRewardPanel/BtnGetAD");
-		Assert.Equal(Plus(coins, 21600), Coins);
+		Assert.Equal(Plus(coins, 54000), Coins);
 		Assert.Equal(ads + 1, GameHost.Data.Condition_rewardAd_num);
 		Assert.Null(UIMgr.GetPanel<UIOfflineRewardPanel>());
 	}
@@ -187,7 +187,7 @@ public class FlowTests
 
 		RestartAway(600);
 		Assert.False(GameHost.Find("UIOfflineRewardPanel/BtnGetManager").activeSelf);
-		Assert.Equal("9.12K", GameHost.Text("UIOfflineRewardPanel/TextGetCoin"));
+		Assert.Equal("22.8K", GameHost.Text("UIOfflineRewardPanel/TextGetCoin"));
 	}
 
 	[Fact]

@@ -270,7 +270,8 @@ public class GrowTests
 	[Fact]
 	public void TappingTheInvestorOffersCoinsForAnAd()
 	{
-		Start();
+		Start(",\"RoomDatas\":[{\"id\":\"1\",\"main_carrierNum_lv\":1,\"main_price_lv\":1,\"main_speed_lv\":1}," +
+			"{\"id\":\"2\",\"main_carrierNum_lv\":3,\"main_price_lv\":1,\"main_speed_lv\":1}]");
 		Transform rich = Map.Find("AroundEnvironment/RichMan");
 		GameHost.Wait(1);
 		Assert.False(rich.gameObject.activeSelf);
@@ -284,7 +285,8 @@ public class GrowTests
 		double coins = Coins;
 		GameHost.Click("UISkillPanel/BtnOkAD");
 		GameHost.Wait(0.1f);
-		double reward = CardManager.instance.GetIncomeSec() * GlobalTemplate.Tem("investor_value").goobal_num / 1000 * (1 + CardManager.instance.GetCardBuffValue(CardBuff.buff6) / 100);
+		double perSecond = (CardManager.instance.GetTotalIncome(1) + 3 * CardManager.instance.GetTotalIncome(2)) / GameHost.Data.FinalSpeedTime;
+		double reward = perSecond * GlobalTemplate.Tem("investor_value").goobal_num / 1000 * (1 + CardManager.instance.GetCardBuffValue(CardBuff.buff6) / 100);
 		Assert.Equal(reward, Coins - coins, 3);
 	}
 

@@ -176,7 +176,7 @@ public class RuleTests
 	{
 		GameHost.Reset();
 		GameHost.Data.RoomDatas[0].main_price_lv = 3;
-		GameHost.Data.RoomDatas.Add(new RoomData { id = "3", main_carrierNum_lv = 1, main_price_lv = 2, main_speed_lv = 1 });
+		GameHost.Data.RoomDatas.Add(new RoomData { id = "3", main_carrierNum_lv = 2, main_price_lv = 2, main_speed_lv = 1 });
 		float room1 = MainPriceTemplate.Tem("1003").room01_price;
 		float room3 = MainPriceTemplate.Tem("1002").room03_price;
 		Assert.True(room1 > 0 && room3 > room1);
@@ -186,7 +186,10 @@ public class RuleTests
 		Assert.Equal(room3 * 2, CardManager.instance.GetTotalIncome(3));
 		GameHost.Wait(61f);
 		Assert.Equal(room3, CardManager.instance.GetTotalIncome(3));
-		Assert.Equal("3600", CardManager.instance.GetOfflineRewardByTime(3600).GetValue());
+		// the shop's rate: each room's income per visitor times its machines over the play time
+		double rate = (room1 + CardManager.instance.GetTotalIncome(2) + 2 * room3) / GameHost.Data.FinalSpeedTime;
+		Assert.Equal(rate, CardManager.instance.GetIncomeSec(), 3);
+		Assert.Equal(Math.Floor(rate * 3600).ToString(), CardManager.instance.GetOfflineRewardByTime(3600).GetValue());
 		Assert.Equal("0", CardManager.instance.GetOfflineRewardByTime(0).GetValue());
 	}
 

@@ -46,7 +46,7 @@ public class ResVersionManager : MonoBehaviour
             return true;
         }
         string clientVersion = PlayerPrefs.GetString(savename);
-        string serverVersion = Inst.list.ContainsKey(pathname) ? Inst.list[pathname].version : ResVersionTemplate.Tem(pathname).version;
+        string serverVersion = Inst.list.ContainsKey(pathname) ? Inst.list[pathname].version : ResVersionTemplate.Tem(pathname)?.version ?? string.Empty;
         return (clientVersion == serverVersion);
     }
     public static void SaveResVersion(string savename, string pathName)
@@ -54,7 +54,7 @@ public class ResVersionManager : MonoBehaviour
         string serverVersion = string.Empty;
         if (Inst == null || Inst.list.Count == 0 || !Inst.list.ContainsKey(pathName))
         {
-            serverVersion = ResVersionTemplate.Tem(pathName).version;
+            serverVersion = ResVersionTemplate.Tem(pathName)?.version ?? string.Empty;
         }
         else
         {

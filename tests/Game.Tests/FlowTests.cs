@@ -178,6 +178,7 @@ public class FlowTests
 		Assert.True(GameHost.Data.IsHireManager);
 		Assert.Equal(1, GameHost.Data.HireManagerLv);
 		Assert.Equal(150, GameHost.Data.Gem);
+		Assert.Equal("50", AppsFlyerSDK.AppsFlyer.SentEvents.FindLast(e => e.Name == "useDiamond").Values["amount"]);
 		Assert.Equal("LV.1", GameHost.Text("UIOfflineManager/TextLv"));
 		Assert.Equal("70", GameHost.Text("UIOfflineManager/BtnBuy/TextNeedGem"));
 		Assert.Equal("2小时16分钟离线收入", GameHost.Text("UIOfflineManager/TextTime"));

@@ -103,14 +103,31 @@ public class ServiceTests
 		Directory.SetCurrentDirectory(server);
 		try
 		{
+			// No version list is served, so the version comes from ResVersionTemplate.
 			Launch();
 			string got = null;
 			ResManager.LoadRes("aa", ResManager.ResType.Text, o => got = (string)o);
 			GameHost.Wait(0.2f);
 			Assert.Equal("pets v2", got);
 			Assert.Equal("pets v2", File.ReadAllText(Path.Combine(Application.persistentDataPath, "Res", "aa.txt")));
-			// No version list is served, so the version comes from ResVersionTemplate.
 			Assert.Equal("1.0.1", PlayerPrefs.GetString("aa"));
+
+			// A served list (a count, then name/version pairs) is cached and read; its own name has no version.
+			using (BinaryWriter list = new BinaryWriter(File.Create(Path.Combine(server, ResManager.ResVsersionName + ".bytes"))))
+			{
+				list.Write(1);
+				list.Write("cc");
+				list.Write("2.0.0");
+			}
+			File.WriteAllText(Path.Combine(server, "cc.txt"), "cats");
+			Launch(true);
+			GameHost.Wait(0.2f);
+			Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Res", ResManager.ResVsersionName + ".bytes")));
+			Assert.Equal("", PlayerPrefs.GetString(ResManager.ResVsersionName, null));
+			ResManager.LoadRes("cc", ResManager.ResType.Text, o => got = (string)o);
+			GameHost.Wait(0.2f);
+			Assert.Equal("cats", got);
+			Assert.Equal("2.0.0", PlayerPrefs.GetString("cc"));
 
 			File.Delete(Path.Combine(server, "aa.txt"));
 			got = null;
@@ -128,6 +145,45 @@ public class ServiceTests
 		{
 			Directory.SetCurrentDirectory(cwd);
 		}
+	}
+
+	/// <summary>
+	/// Runs the host (example/) in a new network namespace, where only loopback exists (unshare -rn), on
+	/// the save folder GameHost.Reset made; its output, or "" where the namespace can't be made.
+	/// </summary>
+	static string RunHostWithoutNetwork(string commands)
+	{
+		var start = new System.Diagnostics.ProcessStartInfo("unshare") { RedirectStandardInput = true, RedirectStandardOutput = true };
+		foreach (string arg in new[] { "-rn", "dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll") })
+			start.ArgumentList.Add(arg);
+		try
+		{
+			using (var host = System.Diagnostics.Process.Start(start))
+			{
+				host.StandardInput.Write(commands);
+				host.StandardInput.Close();
+				string output = host.StandardOutput.ReadToEnd();
+				host.WaitForExit();
+				return output;
+			}
+		}
+		catch (System.ComponentModel.Win32Exception)
+		{
+			return "";
+		}
+	}
+
+	[Fact]
+	public void WithoutANetworkAnAdShowsTheNoNetworkTipAndPaysNothing()
+	{
+		GameHost.Reset();
+		if (!RunHostWithoutNetwork("quit\n").Contains("ready:"))
+			return;
+		PlayerPrefs.SetString("UserData", "{\"IsOpenGuide\":false,\"IsOkGuideStep4\":true}");
+		PlayerPrefs.Save();
+		string output = RunHostWithoutNetwork("click UIMainPanel/BtnWelfare\nclick UIWelfarePanel/BtnAd\nshow UITipsPanel\nwait 4\nshow UITopSubPanel\nquit\n");
+		Assert.Contains("UITipsPanel/Tips/Content = " + Localization.Get("1107"), output);
+		Assert.Contains("UITopSubPanel/Offset/Gem/TotalGem = 0", output);
 	}
 
 	[Fact]

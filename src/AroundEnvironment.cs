@@ -24,7 +24,9 @@ public class AroundEnvironment : MonoBehaviour
     }
     private void OnDestroy()
     {
-
+        EventMgr.Unregister(EventEnum.FlushCard, FlushCards);
+        EventMgr.Unregister<bool>(EventEnum.FlushRooms, FlushRooms);
+        Timer.DestroyTimer("publicity_cd");
     }
 
     private void FlushRooms(bool bo = false)

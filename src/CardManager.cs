@@ -146,7 +146,7 @@ public class CardManager : BaseSingleton<CardManager>
         // The need index is min(level_max - 1, Level). With level_max 5, a level 1 card reads
         // entry 1 and a level 5 card reads entry 4.
         int needNum = int.Parse(cardNeed[Math.Min(FluidCfg.level_max - 1, card.Level)]);
-        if (card.Exp >= needNum)
+        if (card.Exp >= needNum && card.Level < FluidCfg.level_max)
         {
             result = true;
         }

@@ -189,7 +189,7 @@ public class Customer : MonoBehaviour
         if (m_curAnimatorControllerType == AnimatorControllerType.Play)
         {
             // Restarts the clip at normalized time 0 on layer 0.
-            m_animator.Play(TargetMachine.AnimName, 0, 0f);
+            m_animator.Play(TargetMachine.customer_AnimName, 0, 0f);
         }
     }
 

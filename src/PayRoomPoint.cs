@@ -65,7 +65,7 @@ public class PayRoomPoint : MonoBehaviour
         if (isGet)
         {
             // 替换卡牌
-            Destroy(people.GetChild(0).gameObject);
+            DestroyImmediate(people.GetChild(0).gameObject);
 
             string name = FluidTemplate.Tem(
                 BaseSingleton<CardManager>.instance.GetCardId_people_byRoomID(1).ToString()).model_name;

@@ -79,7 +79,7 @@ public class ResManager : MonoBehaviour
         resItem.SuccessCall = SuccessCall;
         resItem.FailedCall = FailedCall;
         resItem.LoadingCall = LoadingCall;
-        if (Cheakload && IsLoaded(resItem.name, resItem.expandedName))
+        if (Cheakload && IsLoaded(PackageName(resItem.name), resItem.expandedName))
         {//如果以下载，直接加载
 
             //直接加载
@@ -103,6 +103,7 @@ public class ResManager : MonoBehaviour
             ServerloadList.Enqueue(item);
             return;
         }
+        IsLoading = true;
         StartCoroutine(DoLoadRes(item));
     }
     private IEnumerator DoLoadRes(ResItem loaditem, bool ServerLoad = true)
@@ -114,7 +115,7 @@ public class ResManager : MonoBehaviour
         }
         else
         {
-            path = GetResPath(loaditem.name, loaditem.expandedName);
+            path = "file://" + GetResPath(loaditem.name, loaditem.expandedName);
         }
         WWW www = new WWW(path);
 
@@ -174,6 +175,7 @@ public class ResManager : MonoBehaviour
     }
     private void LoadNextRes()
     {
+        IsLoading = ServerloadList.Count > 0;
         if (ServerloadList.Count > 0)
         {
             ResItem item = ServerloadList.Dequeue();

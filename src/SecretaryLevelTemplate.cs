@@ -50,13 +50,13 @@ public class SecretaryLevelTemplate
 			SecretaryLevelTemplate secretaryleveltemplate = null;
 			secretaryleveltemplate = new SecretaryLevelTemplate();
 			secretaryleveltemplate.key = "0";
-			// Row 0 is the hire price; row n from 2 the price of reaching level n (50 + 10n gems). Row 1
-			// holds the hire price too: hiring gives level 1, and the hire's tracking reads row 1.
+			// Row 0 is the hire price; row n the price of reaching level n (50 + 10n gems). Row 1 is never
+			// read, since hiring itself gives level 1.
 			secretaryleveltemplate.carriernum_gem = 50f;
 			msData.Add(secretaryleveltemplate.key, secretaryleveltemplate);
 			secretaryleveltemplate = new SecretaryLevelTemplate();
 			secretaryleveltemplate.key = "1";
-			secretaryleveltemplate.carriernum_gem = 50f;
+			secretaryleveltemplate.carriernum_gem = 60f;
 			msData.Add(secretaryleveltemplate.key, secretaryleveltemplate);
 			secretaryleveltemplate = new SecretaryLevelTemplate();
 			secretaryleveltemplate.key = "2";

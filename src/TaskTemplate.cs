@@ -1527,7 +1527,7 @@ public class TaskTemplate
 
             tempData = new TaskTemplate();
             tempData.key = "2108";
-            tempData.task_name = 2012;
+            tempData.task_name = 2011;
             tempData.task_guide = 3003;
             tempData.parent_task = 2107;
             tempData.isFormat = true;

@@ -52,6 +52,8 @@ namespace QFramework
                     else
                     {
                         ts = Instantiate(child);
+                        // The first slot already holds the first card's view, added last; the copy drops it.
+                        DestroyImmediate(ts.GetChild(ts.childCount - 1).gameObject);
                         ts.SetParent(parent);
                         // Reparenting can change the scale, so it is reset to one.
                         ts.localScale = Vector3.one;
@@ -151,7 +153,7 @@ namespace QFramework
 
         protected override void OnClose()
         {
-           
+            Destroy(m_grayMaterial);
         }
 
         public UICardPanelData mData

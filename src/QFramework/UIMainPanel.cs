@@ -98,6 +98,9 @@ namespace QFramework
         //暂存的数据做一次保存
         void StillSaveDatas()
         {
+            // 面板关闭后保存链停止，重新打开的面板在 OnInit 里重新开始
+            if (this == null) return;
+
             //暂存的数据做一次保存
             UserDataManager.instance.SaveUserData();
 
@@ -107,8 +110,7 @@ namespace QFramework
 
         protected override void OnOpen(IUIData uiData)
         {
-            // Only the two red-dot handlers are removed in OnClose; the skill and guide handlers
-            // registered here stay registered after close.
+            // OnClose removes every handler registered here.
             EventMgr.Register<bool>((int)MyEventType.FlushTaskRed, FlushTaskRed);
             EventMgr.Register<bool>((int)MyEventType.FlushCardRed, OnFlushCardRed);
             EventMgr.Register<int, float>((int)MyEventType.StartUseSkill, OnUseSkill);
@@ -472,6 +474,14 @@ namespace QFramework
         {
             EventMgr.Unregister<bool>((int)MyEventType.FlushTaskRed, FlushTaskRed);
             EventMgr.Unregister<bool>((int)MyEventType.FlushCardRed, OnFlushCardRed);
+            EventMgr.Unregister<int, float>((int)MyEventType.StartUseSkill, OnUseSkill);
+            EventMgr.Unregister<int>((int)MyEventType.FinshiUseSkill, OnUseSkillEnd);
+            EventMgr.Unregister<int>((int)MyEventType.DoNotUseSkill, OnDoNotUseSkill);
+            EventMgr.Unregister<int>((int)MyEventType.TriggerGuide, GuideTriggered);
+            // 技能计时随面板结束，重新打开时 InitSkill 重新计时
+            Timer.DestroyTimer("SkillCD_1");
+            Timer.DestroyTimer("SkillCD_2");
+            Timer.DestroyTimer("SkillCD_3");
         }
 
         public UIMainPanelData mData

@@ -117,13 +117,13 @@ namespace QFramework
 	                if (Voice.GetVoice()) Common.PlaySoundEffect("Common:sound_cultivate");
                     //扣除相应货币
                     UserDataManager.instance.Gem -= (int)needGem;
-                    // The first purchase both hires and raises the level from 0 to 1; later
-                    // purchases only add a level.
-                    UserDataManager.instance.IsHireManager = true;
 
                     //事件追踪
                     RenveVanHelper.Track("useDiamond", needGem,
                         (int)EDiamondReason.BuyManager);
+                    // The first purchase both hires and raises the level from 0 to 1; later
+                    // purchases only add a level.
+                    UserDataManager.instance.IsHireManager = true;
                     //经纪人升级
                     UserDataManager.instance.HireManagerLv++;
 

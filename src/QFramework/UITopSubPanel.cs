@@ -41,7 +41,7 @@ namespace QFramework
 			BtnShop.onClick.AddListener(() =>
 			{
 			});
-			// Both handlers are registered here. Only the money handler is removed in OnClose.
+			// Both handlers are registered here and removed in OnClose.
 			EventMgr.Register(EventId.MoneyChangedEvent, OnCoinChanged);
 			EventMgr.Register<int, int>(EventId.ShowMoney, OnShowMoneyVFX);
 		}
@@ -94,6 +94,7 @@ namespace QFramework
         protected override void OnClose()
         {
             EventMgr.Unregister(EventId.MoneyChangedEvent, OnCoinChanged);
+            EventMgr.Unregister<int, int>(EventId.ShowMoney, OnShowMoneyVFX);
         }
 
         public UITopSubPanelData mData

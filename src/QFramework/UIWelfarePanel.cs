@@ -76,6 +76,12 @@ namespace QFramework
 
         protected override void OnClose()
         {
+            // 转盘未停就关闭：当场停下并发放钻石
+            if (!isPause)
+            {
+                isEnd = true;
+                FixedUpdate();
+            }
         }
 
 
@@ -92,7 +98,7 @@ namespace QFramework
             {
                 allWeight += child.weight;
             });
-            int index = UnityEngine.Random.Range(0, allWeight + 1);
+            int index = UnityEngine.Random.Range(1, allWeight + 1);
             string key = string.Empty;
             int tempWeight = 0;
             // Adds weights in list order and takes the first gift whose running total reaches

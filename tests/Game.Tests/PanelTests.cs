@@ -101,7 +101,11 @@ public class PanelTests
 	[Fact]
 	public void CardPanelListsTheSeventeenCardsOwnedOrGreyAndClearsTheCardRedDot()
 	{
-		Start(d => { d.IsOpenGuide = false; d.CustomerCards.Add(new CardStruct { Id = 1003, Level = 2, Exp = 1 }); });
+		Start(d => { d.IsOpenGuide = false; d.CustomerCards.Add(new CardStruct { Id = 1003, Level = 2, Exp = 1 }); d.CustomerCards.Add(new CardStruct { Id = 1002, Level = 1 }); });
+		// the owned receptionist card's model stands at the counter, playing
+		Transform staff = Map().transform.Find("Entrance/PayRoom").GetChild(0).Find("ModelPos").GetChild(0).Find("People");
+		Assert.Equal(1, staff.childCount);
+		Assert.Equal("idle", staff.GetChild(0).GetComponent<Animator>().CurrentState);
 		EventMgr.Notify((int)MyEventType.FlushCardRed, true);
 		Assert.True(Active("UIMainPanel/BtnCard/Red"));
 		GameHost.Click("UIMainPanel/BtnCard");
@@ -179,6 +183,12 @@ public class PanelTests
 		Assert.Equal(gems, reels);
 		GameHost.Wait(3);
 		Assert.Equal(gems, GameHost.Data.Gem);
+
+		// closed while the reels spin: the gems are paid at the close
+		GameHost.Click("UIWelfarePanel/BtnAd");
+		GameHost.Click("UIWelfarePanel/BtnClose");
+		Assert.Null(UIMgr.GetPanel<UIWelfarePanel>());
+		Assert.Contains(GameHost.Data.Gem - gems, GiftTemplate.Lis().Select(g => g.item_num));
 	}
 
 	[Fact]

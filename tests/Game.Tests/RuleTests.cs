@@ -167,8 +167,9 @@ public class RuleTests
 		low.Exp = 3;
 		Assert.True(CardManager.instance.IsCollectCardAllById(1001));
 		Assert.Equal((2, 1), (low.Level, low.Exp));
-		Assert.True(CardManager.instance.IsCollectCardAllById(1003));
-		Assert.Equal((5, 4), (max.Level, max.Exp));
+		// at level_max the chips stay
+		Assert.False(CardManager.instance.IsCollectCardAllById(1003));
+		Assert.Equal((5, 9), (max.Level, max.Exp));
 	}
 
 	[Fact]

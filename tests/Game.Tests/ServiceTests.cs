@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -90,6 +91,19 @@ public class ServiceTests
 		Launch(true);
 		Assert.Equal(2, RemoteConfig.GetRemoteConfigIntValue("experiment_group"));
 		Assert.Equal(new object[] { "2" }, Fb("experiment_group", "param"));
+
+		// a dotted value on a device whose decimal separator is a comma
+		PlayerPrefs.SetString("rmtcfg_rate", "0.5");
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Assert.Equal(0.5f, RemoteConfig.GetRemoteConfigFloatValue("rate"));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
@@ -129,11 +143,21 @@ public class ServiceTests
 			Assert.Equal("cats", got);
 			Assert.Equal("2.0.0", PlayerPrefs.GetString("cc"));
 
+			// a name with a folder is saved as dd_ee; both load again from the saved copy
+			Directory.CreateDirectory(Path.Combine(server, "dd"));
+			File.WriteAllText(Path.Combine(server, "dd", "ee.txt"), "dogs");
+			ResManager.LoadRes("dd/ee", ResManager.ResType.Text, o => got = (string)o);
+			GameHost.Wait(0.2f);
+			Assert.Equal("dogs", got);
 			File.Delete(Path.Combine(server, "aa.txt"));
+			File.Delete(Path.Combine(server, "dd", "ee.txt"));
 			got = null;
 			ResManager.LoadRes("aa", ResManager.ResType.Text, o => got = (string)o);
 			GameHost.Wait(0.2f);
 			Assert.Equal("pets v2", got);
+			ResManager.LoadRes("dd/ee", ResManager.ResType.Text, o => got = (string)o);
+			GameHost.Wait(0.2f);
+			Assert.Equal("dogs", got);
 
 			bool failed = false;
 			ResManager.LoadRes("bb", ResManager.ResType.Text, null, null, () => failed = true);

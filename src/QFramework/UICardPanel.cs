@@ -52,7 +52,8 @@ namespace QFramework
                     else
                     {
                         ts = Instantiate(child);
-                        // The first slot already holds the first card's view, added last; the copy drops it.
+                        // The first slot already holds the first card's view, added last; the
+                        // copy drops it.
                         DestroyImmediate(ts.GetChild(ts.childCount - 1).gameObject);
                         ts.SetParent(parent);
                         // Reparenting can change the scale, so it is reset to one.

@@ -1425,12 +1425,12 @@ public class StringTemplate
             }
         }
         
-        StringTemplate a ;
+        StringTemplate result ;
         // A missing key returns null instead of throwing, so callers must check the result before
         // reading its text.
-        if(msData.TryGetValue(m_key.ToString(), out a))
+        if(msData.TryGetValue(m_key.ToString(), out result))
         {
-            return a;
+            return result;
         }
         return null;
     }

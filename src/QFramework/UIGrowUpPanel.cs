@@ -105,10 +105,10 @@ namespace QFramework
 			MissionTemplate missionTem = MissionTemplate.Tem(m_curRoomId);
 			RoomData roomData = UserDataManager.instance.RoomDatas[int.Parse(m_curRoomId)-1];
 
-			// txt_template and txt_template2 bracket the current price tier; the slider shows
+			// tierTemplate and nextTierTemplate bracket the current price tier; the slider shows
 			// progress between their levels, e.g. levels 10 and 20 at level 15 give 0.5.
-			CarrierLevelTemplate txt_template = CarrierLevelTemplate.Tem(UserDataManager.instance.GetCurKey_CarrierLevelTemplate(roomData.main_price_lv));
-			CarrierLevelTemplate txt_template2 = CarrierLevelTemplate.Tem(UserDataManager.instance.GetCurKey_CarrierLevelTemplate(roomData.main_price_lv) + 1);
+			CarrierLevelTemplate tierTemplate = CarrierLevelTemplate.Tem(UserDataManager.instance.GetCurKey_CarrierLevelTemplate(roomData.main_price_lv));
+			CarrierLevelTemplate nextTierTemplate = CarrierLevelTemplate.Tem(UserDataManager.instance.GetCurKey_CarrierLevelTemplate(roomData.main_price_lv) + 1);
 
 			TextName.text = Localization.Get(missionTem.mission_name.ToString());
 			
@@ -123,8 +123,8 @@ namespace QFramework
 
 
 			TextLv.text = string.Format("LV.{0}", roomData.main_price_lv);
-			TextLvMax.text = string.Format("LV.{0}", txt_template2.level);
-			LevelSlider.fillAmount = (roomData.main_price_lv - txt_template.level) * 1f / (txt_template2.level - txt_template.level);
+			TextLvMax.text = string.Format("LV.{0}", nextTierTemplate.level);
+			LevelSlider.fillAmount = (roomData.main_price_lv - tierTemplate.level) * 1f / (nextTierTemplate.level - tierTemplate.level);
 			//解锁主机等级
 
 			int jiesuoLv = MainCarrierTemplate.Tem(1000 + roomData.main_carrierNum_lv).pricelevel;
@@ -272,14 +272,14 @@ namespace QFramework
 			//Panel2——主机价格升级
 			Price_BtnUp.onClick.AddListener(() =>
 			{
-				RoomData txt_roomData = UserDataManager.instance.RoomDatas[int.Parse(m_curRoomId) - 1];
+				RoomData roomData = UserDataManager.instance.RoomDatas[int.Parse(m_curRoomId) - 1];
 				
 				// Price upgrade spends coins through TryUseMoney and only raises the level when it
 				// succeeds; the panel refreshes either way.
-				bool isSuccess = CoinManager.instance.TryUseMoney(MontyType.coin, new BigDecimal(GetNeedCoinNum_price(txt_roomData.main_price_lv)));
+				bool isSuccess = CoinManager.instance.TryUseMoney(MontyType.coin, new BigDecimal(GetNeedCoinNum_price(roomData.main_price_lv)));
 				if (isSuccess)
 				{
-					txt_roomData.main_price_lv++;
+					roomData.main_price_lv++;
 					UserDataManager.instance.CurRoomId = int.Parse(m_curRoomId);
 					// The bool passed with NotifyFlushMachine is false for price upgrades and true
 					// for carrier upgrades.
@@ -292,16 +292,16 @@ namespace QFramework
 			//Panel3——载波器数量升级
 			Carrier_BtnUp.onClick.AddListener(() =>
 			{
-				RoomData txt_roomData = UserDataManager.instance.RoomDatas[int.Parse(m_curRoomId)-1];
+				RoomData roomData = UserDataManager.instance.RoomDatas[int.Parse(m_curRoomId)-1];
 				
 				// Uses the flag from the last FlushPanel, so a locked or unaffordable carrier
 				// upgrade never tries to spend.
 				if(m_isCanUp_carrier)
 				{
-					bool isSuccess = CoinManager.instance.TryUseMoney(MontyType.coin, new BigDecimal(GetNeedCoinNum_carrier(txt_roomData.main_carrierNum_lv)));
+					bool isSuccess = CoinManager.instance.TryUseMoney(MontyType.coin, new BigDecimal(GetNeedCoinNum_carrier(roomData.main_carrierNum_lv)));
 					if (isSuccess)
 					{
-						txt_roomData.main_carrierNum_lv++;
+						roomData.main_carrierNum_lv++;
 						UserDataManager.instance.CurRoomId = int.Parse(m_curRoomId);
 						EventMgr.Notify(EventId.NotifyFlushMachine,true);
 						TaskManager.instance.CheckRed();
@@ -314,11 +314,11 @@ namespace QFramework
 			//Panel4——游戏速度升级
 			Speed_BtnUp.onClick.AddListener(() =>
 			{
-				RoomData txt_roomData = UserDataManager.instance.RoomDatas[int.Parse(m_curRoomId)-1];
-				bool isSuccess = CoinManager.instance.TryUseMoney(MontyType.coin, new BigDecimal(GetNeedCoinNum_speed(txt_roomData.main_speed_lv)));
+				RoomData roomData = UserDataManager.instance.RoomDatas[int.Parse(m_curRoomId)-1];
+				bool isSuccess = CoinManager.instance.TryUseMoney(MontyType.coin, new BigDecimal(GetNeedCoinNum_speed(roomData.main_speed_lv)));
 				if (isSuccess)
 				{
-					txt_roomData.main_speed_lv++;
+					roomData.main_speed_lv++;
 					TaskManager.instance.CheckRed();
 				}
 				FlushPanel();
@@ -372,9 +372,9 @@ namespace QFramework
 			for (int i = 0; i < Dots.childCount; i++)
 			{
 				Transform dot = Dots.GetChild(i);
-				int temIndex = i + 1;
-				dot.gameObject.SetActiveOptimize(temIndex <= UserDataManager.instance.RoomDatas.Count);
-				dot.GetChild(0).gameObject.SetActiveOptimize(temIndex == int.Parse(m_curRoomId));
+				int roomId = i + 1;
+				dot.gameObject.SetActiveOptimize(roomId <= UserDataManager.instance.RoomDatas.Count);
+				dot.GetChild(0).gameObject.SetActiveOptimize(roomId == int.Parse(m_curRoomId));
 			}
 		}
 		

@@ -290,7 +290,7 @@ namespace QFramework
             //更新层级
             newSkillObj.transform.SetSiblingIndex(2);
             //二次确认有效性
-            newSkillObj.gameObject.SetActiveOptimize(true);
+            newSkillObj.SetActiveOptimize(true);
         }
 
         //技能回收
@@ -421,15 +421,15 @@ namespace QFramework
             // slot 2, 2 recycles slot 3.
             switch (skillId)
             {
-                case 4:
+                case (int)SkillEnum.addCustomer:
                     //技能1（人流量临时+1）失效
                     RecycleSkill(1);
                     break;
-                case 3:
+                case (int)SkillEnum.gainBuff_cate:
                     //技能2（商品推广）失效
                     RecycleSkill(2);
                     break;
-                case 2:
+                case (int)SkillEnum.speedBuff_smallBell:
                     //技能3（大单投资）失效
                     RecycleSkill(3);
                     break;

@@ -64,7 +64,7 @@ namespace QFramework
 			if (parentTrs.childCount > 0 && !parentTrs.GetChild(0).gameObject.activeSelf)
 			{
 				hudObj = parentTrs.GetChild(0).gameObject;
-				hudObj.gameObject.SetActiveOptimize(true);
+				hudObj.SetActiveOptimize(true);
 			}
 			else
 			{
@@ -96,7 +96,7 @@ namespace QFramework
 			if (parentTrs.childCount > 0 && !parentTrs.GetChild(0).gameObject.activeSelf)
 			{
 				hudObj = parentTrs.GetChild(0).gameObject;
-				hudObj.gameObject.SetActiveOptimize(true);
+				hudObj.SetActiveOptimize(true);
 			}
 			else
 			{

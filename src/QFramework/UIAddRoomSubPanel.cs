@@ -32,9 +32,9 @@ namespace QFramework
 					component.SetParent(List);
 					// Reparenting can change the scale, so it is reset to one.
 					component.localScale = Vector3.one;
-					var missionTemplate = gameObject.GetComponent<DivClone>();
+					var divClone = gameObject.GetComponent<DivClone>();
 					
-					missionTemplate.InitData(templates[i],icons[i+1]);
+					divClone.InitData(templates[i],icons[i+1]);
 				}
 			}
 		}

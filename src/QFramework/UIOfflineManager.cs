@@ -88,7 +88,7 @@ namespace QFramework
 
             //显示最大离线时长
             TextTime.text = string.Format(Localization.Get("1085"),
-                (int)(UserDataManager.instance.OffLineTimeMins / 60), UserDataManager.instance.OffLineTimeMins % 60
+                UserDataManager.instance.OffLineTimeMins / 60, UserDataManager.instance.OffLineTimeMins % 60
                 );
         }
 

@@ -69,7 +69,7 @@ namespace QFramework
 
             //显示最大离线时长
             TextMaxTime.text = string.Format(Localization.Get("1078"),
-                (int)(UserDataManager.instance.OffLineTimeMins / 60), UserDataManager.instance.OffLineTimeMins % 60
+                UserDataManager.instance.OffLineTimeMins / 60, UserDataManager.instance.OffLineTimeMins % 60
                 );
 
             //有上次离开时间才计算离线奖励

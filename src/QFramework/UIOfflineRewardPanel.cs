@@ -138,9 +138,9 @@ namespace QFramework
             BtnGetAD.onClick.AddListener(() =>
             {
                 // Coins are paid only if the ad reports success; if it fails the panel stays open.
-                AdsManager.ShowRewardAds(ERewardVideoType.GetAdsRewardInOffline, (arg) =>
+                AdsManager.ShowRewardAds(ERewardVideoType.GetAdsRewardInOffline, (success) =>
                 {
-                    if (arg)
+                    if (success)
                         //翻倍收集
                         CloseAndGetCoin(3);
                 });

@@ -151,29 +151,29 @@ namespace QFramework
 			}
 			
 			m_curDataId = dataId;
-			PreachTemplate d = PreachTemplate.Tem(m_curDataId);
-			if (d != null)
+			PreachTemplate data = PreachTemplate.Tem(m_curDataId);
+			if (data != null)
 			{
-				TextTitleName.text  = Localization.Get(d.name.ToString());
+				TextTitleName.text  = Localization.Get(data.name.ToString());
 				// Guarded against a zero total time.
 				Slider.fillAmount   = UserDataManager.instance.VisitorBuffAllTime == 0 ? 0 : UserDataManager.instance.VisitorBuffTime / UserDataManager.instance.VisitorBuffAllTime;
 				TextTime.text       = UserDataManager.instance.VisitorBuffTime.TransTimeSecondIntToString();
-				TextMoney.text      = d.value.ToString();
+				TextMoney.text      = data.value.ToString();
 				var isEnoughMoney   = false;
 				Money_1.gameObject.SetActiveOptimize(false);
 				Money_2.gameObject.SetActiveOptimize(false);
 				Money_3.gameObject.SetActiveOptimize(false);
-				switch (d.type)
+				switch (data.type)
 				{
 					case 1:
 						Money_1.gameObject.SetActiveOptimize(true);
 						TextMoney.gameObject.SetActiveOptimize(true);
-						isEnoughMoney       = CoinManager.instance.IsEnoughToBuy(MontyType.coin, (float)d.value);
+						isEnoughMoney       = CoinManager.instance.IsEnoughToBuy(MontyType.coin, (float)data.value);
 						break;
 					case 2:
 						Money_2.gameObject.SetActiveOptimize(true);
 						TextMoney.gameObject.SetActiveOptimize(true);
-						isEnoughMoney       = CoinManager.instance.IsEnoughToBuy(MontyType.gem, (float)d.value);
+						isEnoughMoney       = CoinManager.instance.IsEnoughToBuy(MontyType.gem, (float)data.value);
 						break;
 					case 3:
 						Money_3.gameObject.SetActiveOptimize(true);
@@ -190,8 +190,8 @@ namespace QFramework
 				
 				// Shows the rise over the base rate in whole percent, e.g. 1.5 over 1.0 gives
 				// +50%.
-				TextValue_info1.text = $"+{Mathf.Floor((d.custom_rate - baseRate)/baseRate*100)}%";
-				TextValue_info2.text = $"+{d.time}";
+				TextValue_info1.text = $"+{Mathf.Floor((data.custom_rate - baseRate)/baseRate*100)}%";
+				TextValue_info2.text = $"+{data.time}";
 			}
 		}
 

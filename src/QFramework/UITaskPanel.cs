@@ -93,7 +93,7 @@ namespace QFramework
         {
 	        child.gameObject.SetActiveOptimize(true);
 	        Text name = child.Find("NameBg/Name").GetComponent<Text>();
-	        Text name_show = child.Find("Slider/Num").GetComponent<Text>();
+	        Text num_show = child.Find("Slider/Num").GetComponent<Text>();
 	        Button get = child.Find("BtnGet").GetComponent<Button>( );
 	        Text get_text = child.Find("BtnGet/Text").GetComponent<Text>();
 	        Text description = child.Find("Des").GetComponent<Text>();
@@ -120,8 +120,8 @@ namespace QFramework
 	        rewardNum.text = UnitConversion.StringDisplay(config.value);
 	        // Reward type 3 uses the magenta text colour and every other type uses green.
 	        rewardNum.color =  config.reward == 3 ? new Color(249/255f,9/255f,242/255f) : new Color(87/255f,218/255f,65/255f);
-	        int rigCount = BaseSingleton<TaskManager>.instance.GetNumByCondition(config.execute_condition, config.execute_id);
-	        bool isComplete = rigCount >= config.execute_value;
+	        int curCount = BaseSingleton<TaskManager>.instance.GetNumByCondition(config.execute_condition, config.execute_id);
+	        bool isComplete = curCount >= config.execute_value;
 	        get.GetComponent<Image>().sprite = isComplete ? UGUIAtlas.GetSprite(UGUIAtlas.AtlasType.Game, "btn_lvse") : UGUIAtlas.GetSprite(UGUIAtlas.AtlasType.Game, "btn_huise");
 	        child.Find("BtnGet/RawImage_mask_button1").gameObject.SetActiveOptimize(false);
 	        get.onClick.RemoveAllListeners();
@@ -150,10 +150,10 @@ namespace QFramework
 		        }
 	        });
 	        get_text.color = isComplete ? Color.white : new Color(126 / 255f, 133 / 255f, 151 / 255f);
-	        name_show.text = $"{rigCount}/{config.execute_value}";
+	        num_show.text = $"{curCount}/{config.execute_value}";
 	        // Progress fill is count / target, for example 3/10 gives 0.3. It is not clamped, so
 	        // an overfilled task gives a value above 1.
-	        slider.fillAmount = rigCount * 1f / config.execute_value;
+	        slider.fillAmount = curCount * 1f / config.execute_value;
         }
         
         protected override void RegisterUIEvent()

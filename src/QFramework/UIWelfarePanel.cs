@@ -94,9 +94,9 @@ namespace QFramework
         {
             var list = GiftTemplate.Lis();
             int allWeight = 0;
-            list.ForEach(child =>
+            list.ForEach(gift =>
             {
-                allWeight += child.weight;
+                allWeight += gift.weight;
             });
             int index = UnityEngine.Random.Range(1, allWeight + 1);
             string key = string.Empty;

@@ -113,8 +113,7 @@ namespace QFramework
                     break;
                 }
             }
-            var tem = GiftTemplate.Tem(key);
-            getGemNum = tem.item_num;
+            getGemNum = GiftTemplate.Tem(key).item_num;
             isPause = false;
             isEnd = false;
             Timer.DelayCallBack(stillTime, _ => { isEnd = true; });

@@ -144,17 +144,17 @@ namespace QFramework
 
         void StopLine(RectTransform line, int num)
         {
-            line.transform.localPosition = new Vector3(line.transform.localPosition.x, oneNumDis * num, line.transform.localPosition.z);
+            line.localPosition = new Vector3(line.localPosition.x, oneNumDis * num, line.localPosition.z);
         }
         void GoGoGo(RectTransform line)
         {
             // Moves speed units per physics step, so the spin follows the fixed timestep rather
             // than the frame rate.
-            line.transform.localPosition += new Vector3(0, speed, 0);
+            line.localPosition += new Vector3(0, speed, 0);
             // Ten digits span 2500 units; past that the reel wraps to 0 and loops.
-            if (line.transform.localPosition.y >= oneNumDis * 10)
+            if (line.localPosition.y >= oneNumDis * 10)
             {
-                line.transform.localPosition = new Vector3(line.transform.localPosition.x, 0, line.transform.localPosition.z);
+                line.localPosition = new Vector3(line.localPosition.x, 0, line.localPosition.z);
             }
         }
 

@@ -78,12 +78,10 @@ namespace QFramework
         {
             FluidTemplate t = FluidTemplate.Tem(key);
             var card = CardManager.instance.GetCardById(int.Parse(t.key));
-            GameObject go = null;
 
-            go = jigsaw_4;
             // A fresh jigsaw_4 instance is added under the slot on every call, so a slot that is
             // initialised twice holds two card views.
-            var newObj   = Instantiate(go);
+            var newObj   = Instantiate(jigsaw_4);
 
             newObj.transform.SetParent(child);
             newObj.transform.localPosition = Vector3.zero;

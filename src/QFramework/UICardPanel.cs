@@ -100,16 +100,16 @@ namespace QFramework
             level = Math.Min(t.level_max, level);
 
             //刷新描述
-            var r = int.Parse(t.effect_value.StringToList_comma()[level == 0 ? 1 : level]) / (t.effect_type == (int)CardBuff.AllEffect || t.effect_type == (int)CardBuff.OneEffect ? 1000 : 100f);
+            var effectValue = int.Parse(t.effect_value.StringToList_comma()[level == 0 ? 1 : level]) / (t.effect_type == (int)CardBuff.AllEffect || t.effect_type == (int)CardBuff.OneEffect ? 1000 : 100f);
 
             TextDes.gameObject.SetActive(true);
-            TextDes.text = t.effect_area > 0 ? string.Format(CardManager.instance.GetBuffDes((CardBuff)t.effect_type), Localization.Get(MissionTemplate.Tem(t.effect_area).mission_name.ToString()), r) : string.Format(CardManager.instance.GetBuffDes((CardBuff)t.effect_type), r);
+            TextDes.text = t.effect_area > 0 ? string.Format(CardManager.instance.GetBuffDes((CardBuff)t.effect_type), Localization.Get(MissionTemplate.Tem(t.effect_area).mission_name.ToString()), effectValue) : string.Format(CardManager.instance.GetBuffDes((CardBuff)t.effect_type), effectValue);
             TextName.text = Localization.Get(t.name.ToString());
             TextLv.text   = level.ToString();
             // One cost entry per level; once the level reaches the entry count the card is shown
             // as maxed.
-            var levelMax       = t.chip_levelup_need_num.StringToList_comma();
-            bool isPerfectLevel = level >= levelMax.Count;
+            var levelCosts     = t.chip_levelup_need_num.StringToList_comma();
+            bool isPerfectLevel = level >= levelCosts.Count;
             Icon.material = level == 0 ? m_grayMaterial : null;
             TextLv.gameObject.SetActiveOptimize(!isPerfectLevel);
             // The level background stays visible even when the level text is hidden at max.
@@ -127,10 +127,10 @@ namespace QFramework
             {
                 // The cost is indexed by the current level, so level 0 reads the first entry,
                 // which is the cost to reach level 1.
-                var maxLevelCost = int.Parse(levelMax[Math.Min(t.level_max, level)]);
-                TextLevelCount.text = $"{(card == null ? 0 : card.Exp)}/{maxLevelCost}";
+                var nextLevelCost = int.Parse(levelCosts[Math.Min(t.level_max, level)]);
+                TextLevelCount.text = $"{(card == null ? 0 : card.Exp)}/{nextLevelCost}";
                 // Fill is exp divided by cost, e.g. 30 exp of a 120 cost gives 0.25.
-                ImageLevelCount.Find("LevelSlider").GetComponent<Image>().fillAmount = card == null ? 0 : 1f * card.Exp / maxLevelCost;
+                ImageLevelCount.Find("LevelSlider").GetComponent<Image>().fillAmount = card == null ? 0 : 1f * card.Exp / nextLevelCost;
             }
 
             newObj.transform.Find("Frame/NotOpen").gameObject.SetActiveOptimize(false);

@@ -64,10 +64,10 @@ public class Entrance : MonoBehaviour
         {
             for (int i = m_customNode.childCount -1;i >= 0; i--)
             {
-                var typrNode = m_customNode.GetChild(i);
-                for (int j = typrNode.childCount -1;j >= 0;j--)
+                var typeNode = m_customNode.GetChild(i);
+                for (int j = typeNode.childCount -1;j >= 0;j--)
                 {
-                    var childNode = typrNode.GetChild(j);
+                    var childNode = typeNode.GetChild(j);
                     ObjectPool.GetInstance().RecycleObj(childNode.gameObject);
                 }
             }
@@ -131,8 +131,8 @@ public class Entrance : MonoBehaviour
         // either way.
         if (m_createCount - m_goneCount < BaseSingleton<UserDataManager>.instance.GetlineCount(false))
         {
-            int cusomerId = BaseSingleton<CardManager>.instance.GetRandomCustomeId();
-            string name = FluidTemplate.Tem(cusomerId.ToString()).model_name;
+            int customerId = BaseSingleton<CardManager>.instance.GetRandomCustomeId();
+            string name = FluidTemplate.Tem(customerId.ToString()).model_name;
             GameObject gameObject = ObjectPool.GetInstance().GetObj(name);
             var node = m_customNode.Find(name);
             if (node == null)
@@ -150,7 +150,7 @@ public class Entrance : MonoBehaviour
             {
                 // m_createCount is the visitor's line id; with m_goneCount it gives its place in
                 // line.
-                customer.LineUp(cusomerId.ToString(), this, m_createCount++, m_wayPointManager);
+                customer.LineUp(customerId.ToString(), this, m_createCount++, m_wayPointManager);
                 m_customerQueue.Enqueue(customer);
                 if (throughTarget)
                 {

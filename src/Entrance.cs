@@ -90,8 +90,8 @@ public class Entrance : MonoBehaviour
 
     void Precondition()
     {
-        int temp = (int)BaseSingleton<UserDataManager>.instance.GetlineCount(false);
-        int Max = Math.Min(10, temp);
+        int lineCount = (int)BaseSingleton<UserDataManager>.instance.GetlineCount(false);
+        int Max = Math.Min(10, lineCount);
         for (int i = 0; i < Max; i++)
         {
             CreateCustom(true);
@@ -132,19 +132,19 @@ public class Entrance : MonoBehaviour
         if (m_createCount - m_goneCount < BaseSingleton<UserDataManager>.instance.GetlineCount(false))
         {
             int customerId = BaseSingleton<CardManager>.instance.GetRandomCustomeId();
-            string name = FluidTemplate.Tem(customerId.ToString()).model_name;
-            GameObject gameObject = ObjectPool.GetInstance().GetObj(name);
-            var node = m_customNode.Find(name);
+            string modelName = FluidTemplate.Tem(customerId.ToString()).model_name;
+            GameObject customerGo = ObjectPool.GetInstance().GetObj(modelName);
+            var node = m_customNode.Find(modelName);
             if (node == null)
             {
-                node = new GameObject(name).transform;
+                node = new GameObject(modelName).transform;
                 node.SetParent(m_customNode);
                 node.transform.localPosition = UnityEngine.Vector3.zero;
             }
-            gameObject.transform.SetParent(node);
+            customerGo.transform.SetParent(node);
 
-            gameObject.transform.position = m_begin.position;
-            var customer = gameObject.GetComponent<Customer>();
+            customerGo.transform.position = m_begin.position;
+            var customer = customerGo.GetComponent<Customer>();
 
             if (customer != null)
             {
@@ -166,7 +166,7 @@ public class Entrance : MonoBehaviour
         }
         Timer.DestroyTimer("createCustom");
         // Rate is visitors per second: a rate of 2 gives one every 0.5 s.
-        float temp = 1f / BaseSingleton<UserDataManager>.instance.GetlineRate(false);
+        float interval = 1f / BaseSingleton<UserDataManager>.instance.GetlineRate(false);
         if (BaseSingleton<UserDataManager>.instance.AddPeopleSkillBuff)
         {
             // Skill buff spawns every 0.25 s and turns itself off after its configured count is
@@ -176,7 +176,7 @@ public class Entrance : MonoBehaviour
                 BaseSingleton<UserDataManager>.instance.AddPeopleSkillBuff = false;
                 temp_addPeopleNum = 0;
             }
-            temp = 0.25f;
+            interval = 0.25f;
             temp_addPeopleNum++;
         }
 
@@ -186,7 +186,7 @@ public class Entrance : MonoBehaviour
             m_begin.position = new Vector3(m_door.position.x + (1 + GetLineCount()) * m_intervalDistanceOfLine.x, m_begin.position.y, m_begin.position.z);
         }
 
-        Timer.AddTimer(temp, false, 1, "createCustom", _ =>
+        Timer.AddTimer(interval, false, 1, "createCustom", _ =>
         {
             CreateCustom();
         });

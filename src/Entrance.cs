@@ -120,7 +120,7 @@ public class Entrance : MonoBehaviour
         effect.transform.position = customer.transform.position + new Vector3(0, 1, 0);
     }
 
-    private int temp_addPeopleNum;
+    private int m_addPeopleNum;
 
     /// <summary>
     /// 创建顾客
@@ -171,13 +171,13 @@ public class Entrance : MonoBehaviour
         {
             // Skill buff spawns every 0.25 s and turns itself off after its configured count is
             // passed.
-            if (temp_addPeopleNum > GlobalTemplate.Tem("addPeopleWithSkill").goobal_num)
+            if (m_addPeopleNum > GlobalTemplate.Tem("addPeopleWithSkill").goobal_num)
             {
                 BaseSingleton<UserDataManager>.instance.AddPeopleSkillBuff = false;
-                temp_addPeopleNum = 0;
+                m_addPeopleNum = 0;
             }
             interval = 0.25f;
-            temp_addPeopleNum++;
+            m_addPeopleNum++;
         }
 
         // Past 18 waiting, the spawn point moves to the current line end.
@@ -253,7 +253,7 @@ public class Entrance : MonoBehaviour
         }
     }
 
-    int indextetet = 0;
+    int m_roomIndex = 0;
 
     public void EnterRoom()
     {
@@ -268,12 +268,12 @@ public class Entrance : MonoBehaviour
         int targetRoomId = 0;
         // Rooms are tried in turn, one per call; the index advances even when that room is full,
         // so the next try uses the next room.
-        if (m_gameMap.machineRooms[indextetet % 4].CheckRoom_IsNotFull(out targetInRoom))
+        if (m_gameMap.machineRooms[m_roomIndex % 4].CheckRoom_IsNotFull(out targetInRoom))
         {
-            targetRoomId = m_gameMap.machineRooms[indextetet % 4].RoomId;
+            targetRoomId = m_gameMap.machineRooms[m_roomIndex % 4].RoomId;
             payPoint.EnterRoom(targetRoomId, targetInRoom);
         }
-        indextetet++;
+        m_roomIndex++;
     }
 
     private void FlushData()

@@ -107,7 +107,7 @@ public class Entrance : MonoBehaviour
         if (m_particleNode.childCount > 0 && !m_particleNode.GetChild(0).gameObject.activeSelf)
         {
             effect = m_particleNode.GetChild(0).gameObject;
-            effect.gameObject.SetActiveOptimize(true);
+            effect.SetActiveOptimize(true);
         }
         else
         {
@@ -139,7 +139,7 @@ public class Entrance : MonoBehaviour
             {
                 node = new GameObject(modelName).transform;
                 node.SetParent(m_customNode);
-                node.transform.localPosition = UnityEngine.Vector3.zero;
+                node.localPosition = UnityEngine.Vector3.zero;
             }
             customerGo.transform.SetParent(node);
 
@@ -233,8 +233,7 @@ public class Entrance : MonoBehaviour
 
     public int GetLineCount()
     {
-        var count = (m_createCount - m_goneCount);
-        return count;
+        return m_createCount - m_goneCount;
     }
 
     /// <summary>

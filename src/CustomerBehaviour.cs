@@ -98,7 +98,7 @@ public class LineUpToDoor : IBehaviour
     public void LineUp()
     {
         Vector3 _curPos = m_owner.transform.position;
-        Vector3 _targetPos = m_owner.Entrance.GetTargePos(m_owner.EntranceLineId);
+        Vector3 _targetPos = m_owner.Entrance.GetTargetPos(m_owner.EntranceLineId);
         // Exact equality works because Movement.MoveTowards lands precisely on the target.
         if (_curPos == _targetPos)
         {

@@ -154,7 +154,7 @@ public class Entrance : MonoBehaviour
                 m_customerQueue.Enqueue(customer);
                 if (throughTarget)
                 {
-                    customer.transform.position = customer.Entrance.GetTargePos(customer.EntranceLineId);
+                    customer.transform.position = customer.Entrance.GetTargetPos(customer.EntranceLineId);
                 }
             }
 
@@ -202,7 +202,7 @@ public class Entrance : MonoBehaviour
     /// </summary>
     /// <param name="entranceLineId"></param>
     /// <returns></returns>
-    public Vector3 GetTargePos(int entranceLineId)
+    public Vector3 GetTargetPos(int entranceLineId)
     {
         // Place in line: line id 7 with 3 gone gives place 4.
         int curCount = entranceLineId - m_goneCount;
@@ -247,7 +247,7 @@ public class Entrance : MonoBehaviour
         if (payPointId > -1)
         {
             m_customerQueue.Dequeue().EnterToPay(payPoint, payPointId);
-            // Each dequeue moves every remaining visitor up one place through GetTargePos.
+            // Each dequeue moves every remaining visitor up one place through GetTargetPos.
             m_goneCount++;
         }
     }

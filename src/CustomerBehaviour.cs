@@ -104,7 +104,7 @@ public class LineUpToDoor : IBehaviour
         {
             m_owner.SetAnimatorController(AnimatorControllerType.Idle);
             // Only the front visitor asks for a counter; if none is free it asks again next frame.
-            if (m_owner.Entrance.IsQueneTop(m_owner.EntranceLineId))
+            if (m_owner.Entrance.IsQueueTop(m_owner.EntranceLineId))
             {
                 m_owner.Entrance.EnterToPay();
             }
@@ -163,7 +163,7 @@ public class LineUpToPay : IBehaviour
         if (_curPos.Math_Vector3toVector2xz() == _targetPos.Math_Vector3toVector2xz())
         {
             m_owner.SetAnimatorController(AnimatorControllerType.Idle);
-            if (m_target.IsQueneTop(m_owner.PayPointLineId))
+            if (m_target.IsQueueTop(m_owner.PayPointLineId))
             {
                 // Zero marks the first frame at the front, so the timer HUD and animation start
                 // once.

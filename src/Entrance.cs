@@ -226,7 +226,7 @@ public class Entrance : MonoBehaviour
     /// </summary>
     /// <param name="entranceLineId"></param>
     /// <returns></returns>
-    public bool IsQueneTop(int entranceLineId)
+    public bool IsQueueTop(int entranceLineId)
     {
         return entranceLineId - m_goneCount == 0;
     }

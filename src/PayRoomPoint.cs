@@ -195,7 +195,7 @@ public class PayRoomPoint : MonoBehaviour
         return transform.position - (m_isReverse ? 1 : -1) * m_intervalDistanceOfLine * (curLine + 1.5f) + new Vector3(0, 0, 0.3f);
     }
 
-    public bool IsQueneTop(int lineId)
+    public bool IsQueueTop(int lineId)
     {
         // True when every earlier ticket has entered.
         return lineId - m_doneCount == 0;

@@ -126,7 +126,7 @@ public class Customer : MonoBehaviour
         Timer.DestroyTimer("angry" + EntranceLineId);
     }
 
-    public void LevelRoom(List<Vector3> pathNodes)
+    public void LeaveRoom(List<Vector3> pathNodes)
     {
         TargetMachine.LeaveCustomer();
         m_customerBehaviour.LeaveRoom(pathNodes);
@@ -138,7 +138,7 @@ public class Customer : MonoBehaviour
         m_behaviourStop = true;
     }
 
-    public void LevelRoomImmediately()
+    public void LeaveRoomImmediately()
     {
         TargetMachine.LeaveCustomer();
         // The object goes back to the pool before PlayComplete runs, so PlayComplete must only use

@@ -277,7 +277,7 @@ public class PlayInRoom : BehaviourWithMovement
         Timer.DelayCallBack(m_owner.RoomId == 5 ? 0.01f : 1.5f, (x) =>
         {
             var pathNodes = m_owner.WayPointManager.GetWay_Room2End(m_owner, m_owner.RoomId);
-            m_owner.LevelRoom(pathNodes);
+            m_owner.LeaveRoom(pathNodes);
 
             curTime = 0;
         });

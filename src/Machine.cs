@@ -121,7 +121,7 @@ public class Machine : MonoBehaviour
         {
             // A moved machine sends its current customer away at once, so that customer does not
             // walk to the old position.
-            m_curCustomer.LevelRoomImmediately();
+            m_curCustomer.LeaveRoomImmediately();
         }
     }
     internal void ChangeModel(GameObject go, Vector3 pos, Vector3 rotate)

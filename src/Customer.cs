@@ -112,14 +112,14 @@ public class Customer : MonoBehaviour
         m_customerBehaviour.EnterToPay(target);
     }
 
-    public void EnterRoom(int roomId, Machine targetMachine, bool m_isReverse)
+    public void EnterRoom(int roomId, Machine targetMachine, bool isReverse)
     {
         RoomId = roomId;
         TargetMachine = targetMachine;
         // The machine is claimed before the path is built, so two visitors cannot pick the same
         // free machine.
         targetMachine.EnterCustomer(this);
-        var pathNodes = WayPointManager.GetWay_Pay2Room(m_payRoomPoint, roomId, targetMachine, m_isReverse);
+        var pathNodes = WayPointManager.GetWay_Pay2Room(m_payRoomPoint, roomId, targetMachine, isReverse);
         m_customerBehaviour.EnterRoom(pathNodes);
         m_behaviourStop = false;
         // Cancels the timer started in LineUp; the visitor has left the entrance queue for good.

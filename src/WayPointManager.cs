@@ -32,13 +32,13 @@ public class WayPointManager : MonoBehaviour
     [SerializeField]
     private WayPointUnit[] Room4ToEnd;
 
-    public List<Vector3> GetWay_Pay2Room(PayRoomPoint beginPayPoint, int roomId, Machine targetMachine, bool m_isReverse)
+    public List<Vector3> GetWay_Pay2Room(PayRoomPoint beginPayPoint, int roomId, Machine targetMachine, bool isReverse)
     {
         List<Vector3> pathNodes = new List<Vector3>();
-        // Starts just in front of the counter, stepping out by 1.5 line intervals; m_isReverse
+        // Starts just in front of the counter, stepping out by 1.5 line intervals; isReverse
         // flips the side.
-        pathNodes.Add(new Vector3(beginPayPoint.transform.position.x, beginPayPoint.transform.position.y, beginPayPoint.transform.position.z + (m_isReverse ? 1 : -1) * -0.3f) - (m_isReverse ? 1 : -1) * beginPayPoint.m_intervalDistanceOfLine * 1.5f);
-        pathNodes.Add(new Vector3(m_allRoomDoor.position.x, m_allRoomDoor.position.y, beginPayPoint.transform.position.z + (m_isReverse ? 1 : -1) * -0.3f));
+        pathNodes.Add(new Vector3(beginPayPoint.transform.position.x, beginPayPoint.transform.position.y, beginPayPoint.transform.position.z + (isReverse ? 1 : -1) * -0.3f) - (isReverse ? 1 : -1) * beginPayPoint.m_intervalDistanceOfLine * 1.5f);
+        pathNodes.Add(new Vector3(m_allRoomDoor.position.x, m_allRoomDoor.position.y, beginPayPoint.transform.position.z + (isReverse ? 1 : -1) * -0.3f));
 
         // Door point on the xz plane: y becomes 0, x and z are kept.
         pathNodes.Add(m_allRoomDoor.position.Math_Vector3toVector2xz());
@@ -78,10 +78,10 @@ public class WayPointManager : MonoBehaviour
         return pathNodes;
     }
 
-    public List<Vector3> GetWay_Room2End(Customer m_owner,int roomId)
+    public List<Vector3> GetWay_Room2End(Customer owner,int roomId)
     {
         List<Vector3> pathNodes = new List<Vector3>();
-        pathNodes.Add(m_owner.transform.position.Math_Vector3toVector2xz());
+        pathNodes.Add(owner.transform.position.Math_Vector3toVector2xz());
 
         // Same one-off room mapping as GetWay_Pay2Room.
         WayPointUnit[] temp = Room1ToEnd;

@@ -45,28 +45,28 @@ public class WayPointManager : MonoBehaviour
 
         // Room ids are shifted by one: room 2 uses Pay2Room1, up to room 5 with Pay2Room4; any
         // other id falls back to Pay2Room1.
-        WayPointUnit[] temp = Pay2Room1;
+        WayPointUnit[] wayPoints = Pay2Room1;
         switch (roomId)
         {
             case 2:
-                temp = Pay2Room1;
+                wayPoints = Pay2Room1;
                 break;
             case 3:
-                temp = Pay2Room2;
+                wayPoints = Pay2Room2;
                 break;
             case 4:
-                temp = Pay2Room3;
+                wayPoints = Pay2Room3;
                 break;
             case 5:
-                temp = Pay2Room4;
+                wayPoints = Pay2Room4;
                 break;
         }
 
-        if (temp != null && temp.Length > 0)
+        if (wayPoints != null && wayPoints.Length > 0)
         {
-            for (int i = 0; i < temp.Length; i++)
+            for (int i = 0; i < wayPoints.Length; i++)
             {
-                pathNodes.Add(temp[i].transform.position.Math_Vector3toVector2xz());
+                pathNodes.Add(wayPoints[i].transform.position.Math_Vector3toVector2xz());
             }
         }
 
@@ -84,28 +84,28 @@ public class WayPointManager : MonoBehaviour
         pathNodes.Add(owner.transform.position.Math_Vector3toVector2xz());
 
         // Same one-off room mapping as GetWay_Pay2Room.
-        WayPointUnit[] temp = Room1ToEnd;
+        WayPointUnit[] wayPoints = Room1ToEnd;
         switch (roomId)
         {
             case 2:
-                temp = Room1ToEnd;                              
+                wayPoints = Room1ToEnd;                              
                 break;
             case 3:
-                temp = Room2ToEnd;
+                wayPoints = Room2ToEnd;
                 break;
             case 4:
-                temp = Room3ToEnd;
+                wayPoints = Room3ToEnd;
                 break;
             case 5:
-                temp = Room4ToEnd;
+                wayPoints = Room4ToEnd;
                 break;
         }
        
-        if (temp != null && temp.Length > 0)
+        if (wayPoints != null && wayPoints.Length > 0)
         {
-            for (int i = 0; i < temp.Length; i++)
+            for (int i = 0; i < wayPoints.Length; i++)
             {
-                pathNodes.Add(temp[i].transform.position.Math_Vector3toVector2xz());
+                pathNodes.Add(wayPoints[i].transform.position.Math_Vector3toVector2xz());
             }
         }
 

@@ -55,8 +55,8 @@ public class Machine : MonoBehaviour
     public void FlushPeople()
     {
         var childTrs = Model.GetChild(0);
-        var predicateTrans = childTrs.Find("People");
-        if (predicateTrans == null)
+        var peopleParent = childTrs.Find("People");
+        if (peopleParent == null)
         {
             Debug.Log("木有");
             return;
@@ -69,13 +69,13 @@ public class Machine : MonoBehaviour
         if (BaseSingleton<CardManager>.instance.IsGet(peopleId))
         {
             // 避免动作数据不一样导致的BUG，先销毁原来模型，再加载该动作的模型
-            DestroyImmediate(predicateTrans.GetChild(0).gameObject);
+            DestroyImmediate(peopleParent.GetChild(0).gameObject);
             FluidTemplate temp = FluidTemplate.Tem(peopleId);
             GameObject go = (GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/" + temp.model_name)); // 获取模型
             if (go != null)
             {
                 Transform goTrans = go.transform;
-                goTrans.SetParent(predicateTrans);
+                goTrans.SetParent(peopleParent);
                 goTrans.localEulerAngles = Vector3.zero;
                 goTrans.localPosition = Vector3.zero;
                 goTrans.localScale = Vector3.one;
@@ -98,12 +98,12 @@ public class Machine : MonoBehaviour
 
         childTrs.Find("vfx").gameObject.SetActiveOptimize(isOn);
 
-        var predicateTrans = childTrs.Find("People");
-        if (predicateTrans == null)
+        var peopleParent = childTrs.Find("People");
+        if (peopleParent == null)
         {
             return;
         }
-        Transform peopleTrans = predicateTrans.GetChild(0);
+        Transform peopleTrans = peopleParent.GetChild(0);
         Animator am = peopleTrans.GetComponent<Animator>();
         float Anim_Interval = BaseSingleton<UserDataManager>.instance.AnimationTimeOnce;
         // Scales the animator so one clip cycle fits the interval; this assumes the clips last 2 s

@@ -70,8 +70,7 @@ public class Machine : MonoBehaviour
         {
             // 避免动作数据不一样导致的BUG，先销毁原来模型，再加载该动作的模型
             DestroyImmediate(peopleParent.GetChild(0).gameObject);
-            FluidTemplate temp = FluidTemplate.Tem(peopleId);
-            GameObject go = (GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/" + temp.model_name)); // 获取模型
+            GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/" + FluidTemplate.Tem(peopleId).model_name)); // 获取模型
             if (go != null)
             {
                 Transform goTrans = go.transform;

@@ -144,10 +144,10 @@ public class MachineRoom : MonoBehaviour
             for (int i = 0; i < m_machinesParent.childCount; i++)
             {
                 var macTrans = m_machinesParent.GetChild(i);
-                Transform predicateTrans = macTrans.Find("Model");
-                if (predicateTrans.childCount > 0)
+                Transform modelTrans = macTrans.Find("Model");
+                if (modelTrans.childCount > 0)
                 {
-                    DestroyImmediate(predicateTrans.GetChild(0).gameObject);
+                    DestroyImmediate(modelTrans.GetChild(0).gameObject);
                 }
                 // 等级段
                 var carrier = CarrierTemplate.Tem((1000 * RoomId + 1).ToString());  // 因为DesingTable的carrier初始值都是0级，所以 +1 一下，模型等级必须+1
@@ -155,10 +155,10 @@ public class MachineRoom : MonoBehaviour
 
                 // Prefab name is the base name, then "0", then the level, so this handles
                 // single-digit levels only.
-                GameObject baby = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/{0}0{1}", carrierModelName, levelLayer)));
-                baby.transform.SetParent(predicateTrans);
-                baby.transform.localPosition = Vector3.zero;
-                baby.transform.localEulerAngles = Vector3.zero;
+                GameObject levelModel = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/{0}0{1}", carrierModelName, levelLayer)));
+                levelModel.transform.SetParent(modelTrans);
+                levelModel.transform.localPosition = Vector3.zero;
+                levelModel.transform.localEulerAngles = Vector3.zero;
 
                 // 部件显示
                 if (IsSpaRoom)
@@ -172,7 +172,7 @@ public class MachineRoom : MonoBehaviour
                 }
                 else
                 {
-                    Transform storeTrans = predicateTrans.GetChild(0);
+                    Transform storeTrans = modelTrans.GetChild(0);
                     for (int partIndex = 1; partIndex <= 5; partIndex++)
                     {
                         storeTrans.Find("part0" + partIndex).gameObject.SetActiveOptimize(partIndex <= partLayer);

@@ -60,8 +60,7 @@ public class MachineRoom : MonoBehaviour
         {
             for (int i = 0; i < m_machines.Count; i++)
             {
-                Machine m = m_machines[i];
-                m.FlushPeople();
+                m_machines[i].FlushPeople();
             }
         }
     }
@@ -97,11 +96,11 @@ public class MachineRoom : MonoBehaviour
 
         // The level-01 model is loaded first; if it is missing, no root is created and the machine
         // is skipped.
-        var go1 = (GameObject)Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/{0}01", carrierModelName)));
+        var go1 = Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/{0}01", carrierModelName)));
 
         if (go1 != null)
         {
-            var mac = (GameObject)Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/{0}_Root", carrierModelName)));
+            var mac = Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/{0}_Root", carrierModelName)));
             if (mac == null)
             {
                 return;
@@ -155,7 +154,7 @@ public class MachineRoom : MonoBehaviour
 
                 // Prefab name is the base name, then "0", then the level, so this handles
                 // single-digit levels only.
-                GameObject levelModel = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/{0}0{1}", carrierModelName, levelLayer)));
+                GameObject levelModel = GameObject.Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/{0}0{1}", carrierModelName, levelLayer)));
                 levelModel.transform.SetParent(modelTrans);
                 levelModel.transform.localPosition = Vector3.zero;
                 levelModel.transform.localEulerAngles = Vector3.zero;
@@ -183,10 +182,9 @@ public class MachineRoom : MonoBehaviour
     }
     private void GetPosInfo(int index, out Vector3 pos, out Vector3 rotate)
     {
-        int tmpIndex = 0;
         // Every machine position comes from the first missionPosDatas entry; index i selects the
         // i-th child, so there must be at least as many children as machines.
-        Transform parent = missionPosDatas[tmpIndex].transform;
+        Transform parent = missionPosDatas[0].transform;
         Transform child = parent.GetChild(index); // 位置
 
         pos = child.localPosition;

@@ -63,8 +63,7 @@ public class PayRoom : MonoBehaviour
     internal int CheckPayRoom_IsNotFull(out PayRoomPoint target)
     {
         target = FindMostFreePoint();
-        var res = target.TryToRegister();
-        return res;
+        return target.TryToRegister();
     }
 
     /// <summary>

@@ -67,16 +67,16 @@ public class PayRoomPoint : MonoBehaviour
             // 替换卡牌
             DestroyImmediate(people.GetChild(0).gameObject);
 
-            string name = FluidTemplate.Tem(
+            string modelName = FluidTemplate.Tem(
                 BaseSingleton<CardManager>.instance.GetCardId_people_byRoomID(1).ToString()).model_name;
-            var tmp = Instantiate(Resources.Load<GameObject>("Prefabs/" + name));
-            if (tmp != null)
+            var model = Instantiate(Resources.Load<GameObject>("Prefabs/" + modelName));
+            if (model != null)
             {
-                var tmpTrs = tmp.transform;
-                tmpTrs.SetParent(people);
-                tmpTrs.localEulerAngles = Vector3.zero;
-                tmpTrs.localPosition = Vector3.zero;
-                tmpTrs.localScale = Vector3.one;
+                var modelTrs = model.transform;
+                modelTrs.SetParent(people);
+                modelTrs.localEulerAngles = Vector3.zero;
+                modelTrs.localPosition = Vector3.zero;
+                modelTrs.localScale = Vector3.one;
 
                 // Restores the last state: shouqian if it was playing, otherwise idle.
                 PlayAnimation(m_lastAnimName != "idle");

@@ -90,18 +90,18 @@ public class PayRoomPoint : MonoBehaviour
     {
         Transform ModelPos = transform.Find("ModelPos");
         //基础
-        var curRoom = BaseSingleton<UserDataManager>.instance.GetRoomModle_CarrierLevelTemplate(BaseSingleton<UserDataManager>.instance.RoomDatas[0].main_price_lv, 1);
+        var modelData = BaseSingleton<UserDataManager>.instance.GetRoomModle_CarrierLevelTemplate(BaseSingleton<UserDataManager>.instance.RoomDatas[0].main_price_lv, 1);
         // The same value as last time skips the rebuild, so repeated BuyMachine events cost
         // nothing. The field starts at 0, so the first call builds.
-        if (curRoom == m_lastModelData)
+        if (modelData == m_lastModelData)
         {
             return;
         }
-        m_lastModelData = curRoom;
+        m_lastModelData = modelData;
         // Hundreds pick the prefab variant and the rest is the part count: 203 loads model name +
         // "02" with part01 to part03 on.
-        var modelAParams = curRoom / 100;
-        var modelBParams = curRoom % 100;
+        var levelLayer = modelData / 100;
+        var partLayer = modelData % 100;
 
         Transform body = transform.Find("ModelPos");
         //销毁
@@ -121,27 +121,27 @@ public class PayRoomPoint : MonoBehaviour
 
         //新增
         var rCfg = CarrierTemplate.Tem(1001.ToString());
-        var modelAname = rCfg.model;
+        var carrierModelName = rCfg.model;
 
-        var tmp = Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/{0}0{1}", modelAname, modelAParams)));
-        if (tmp != null)
+        var model = Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/{0}0{1}", carrierModelName, levelLayer)));
+        if (model != null)
         {
-            tmp.transform.SetParent(body);
-            tmp.transform.localPosition = Vector3.zero;
-            tmp.transform.localEulerAngles = Vector3.zero;
+            model.transform.SetParent(body);
+            model.transform.localPosition = Vector3.zero;
+            model.transform.localEulerAngles = Vector3.zero;
         }
 
-        Transform pro = body.GetChild(0);
+        Transform storeTrans = body.GetChild(0);
         // The prefab must have children part01 to part05, or Find returns null.
         for (int i = 1; i <= 5; i++)
         {
-            if (i <= modelBParams)
+            if (i <= partLayer)
             {
-                pro.Find("part0" + i).gameObject.SetActiveOptimize(true);
+                storeTrans.Find("part0" + i).gameObject.SetActiveOptimize(true);
             }
             else
             {
-                pro.Find("part0" + i).gameObject.SetActiveOptimize(false);
+                storeTrans.Find("part0" + i).gameObject.SetActiveOptimize(false);
             }
         }
         //变化，比如人

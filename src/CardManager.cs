@@ -75,13 +75,13 @@ public class CardManager : BaseSingleton<CardManager>
             {
                 List<FluidTemplate> cfgData = FluidTemplate.Lis();
                 int RanId = UnityEngine.Random.Range(8, 29);
-                FluidTemplate temp = cfgData[RanId];
-                Debug.Log("<color=#00FF00>中奖了:</color> <color=#F020F0>" + temp.key + "</color>\n");
+                FluidTemplate drawnCfg = cfgData[RanId];
+                Debug.Log("<color=#00FF00>中奖了:</color> <color=#F020F0>" + drawnCfg.key + "</color>\n");
                 // Only keys above 100 are accepted. int.Parse throws on a non-numeric key.
-                if (int.Parse(temp.key) > 100)
+                if (int.Parse(drawnCfg.key) > 100)
                 {
                     IsRight = true;
-                    string key = temp.key;
+                    string key = drawnCfg.key;
                     RecordCardChip(key);
                     result = key;
                     break;
@@ -114,9 +114,9 @@ public class CardManager : BaseSingleton<CardManager>
         });
         if (!isHave)
         {
-            CardStruct tmp = NewCard(int.Parse(key), false);
-            AddChip(ref tmp);
-            BaseSingleton<UserDataManager>.instance.CustomerCards.Add(tmp);
+            CardStruct newCard = NewCard(int.Parse(key), false);
+            AddChip(ref newCard);
+            BaseSingleton<UserDataManager>.instance.CustomerCards.Add(newCard);
 
             //还是红点，新增卡牌
             BaseSingleton<TaskManager>.instance.CheckRed();
@@ -126,9 +126,9 @@ public class CardManager : BaseSingleton<CardManager>
     /// <summary>
     /// One chip is one point of Exp.
     /// </summary>
-    private void AddChip(ref CardStruct temp)
+    private void AddChip(ref CardStruct card)
     {
-        temp.Exp++;
+        card.Exp++;
     }
 
     /// <summary>
@@ -177,11 +177,11 @@ public class CardManager : BaseSingleton<CardManager>
             while (!isGet && len < 100)
             {
                 int randId = UnityEngine.Random.Range(0, BaseSingleton<UserDataManager>.instance.CustomerCards.Count);
-                CardStruct temp = BaseSingleton<UserDataManager>.instance.CustomerCards[randId];
-                if ((temp.Id < 1000 && temp.Level > 0) || temp.IsDefault)
+                CardStruct card = BaseSingleton<UserDataManager>.instance.CustomerCards[randId];
+                if ((card.Id < 1000 && card.Level > 0) || card.IsDefault)
                 {
                     isGet = true;
-                    result = temp.Id;
+                    result = card.Id;
                 }
                 len++;
             }
@@ -197,24 +197,24 @@ public class CardManager : BaseSingleton<CardManager>
     {
         // roomId is 1-based into RoomDatas, and the price row key is level + 1000 (level 3 reads
         // "1003"). A roomId outside 1 to 5 gives price 0.
-        MainPriceTemplate temp = MainPriceTemplate.Tem((BaseSingleton<UserDataManager>.instance.RoomDatas[roomId - 1].main_price_lv + 1000).ToString());
+        MainPriceTemplate priceCfg = MainPriceTemplate.Tem((BaseSingleton<UserDataManager>.instance.RoomDatas[roomId - 1].main_price_lv + 1000).ToString());
         float price = 0;
         switch (roomId.ToString())
         {
             case "1":
-                price = temp.room01_price;
+                price = priceCfg.room01_price;
                 break;
             case "2":
-                price = temp.room02_price;
+                price = priceCfg.room02_price;
                 break;
             case "3":
-                price = temp.room03_price;
+                price = priceCfg.room03_price;
                 break;
             case "4":
-                price = temp.room04_price;
+                price = priceCfg.room04_price;
                 break;
             case "5":
-                price = temp.room05_price;
+                price = priceCfg.room05_price;
                 break;
         }
         return price * BaseSingleton<UserDataManager>.instance.CoinSkillBuff;

@@ -262,8 +262,7 @@ public class CardManager : BaseSingleton<CardManager>
     {
         // Income per second times the seconds, cut to whole coins: 2.5 a second over 3600 seconds
         // gives "9000".
-        BigDecimal cold = new BigDecimal(GetIntString((GetIncomeSec() * second * 1d).ToString()));
-        return cold;
+        return new BigDecimal(GetIntString((GetIncomeSec() * second * 1d).ToString()));
     }
 
     /// <summary>

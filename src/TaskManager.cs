@@ -144,7 +144,7 @@ public class TaskManager : BaseSingleton<TaskManager>
                 break;
 
             case "lixian":
-                result = (int)BaseSingleton<UserDataManager>.instance.HireManagerLv;
+                result = BaseSingleton<UserDataManager>.instance.HireManagerLv;
                 break;
 
             case "lixianFirst":

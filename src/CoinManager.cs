@@ -48,8 +48,7 @@ public class CoinManager : BaseSingleton<CoinManager>
     {
         // float.ToString may write exponent form, so it is turned into plain digits before
         // BigDecimal parses it.
-        string Coin = GameCommon.ScientificNotationChangeToD(coin.ToString());
-        AddCoin(Coin, showTip);
+        AddCoin(GameCommon.ScientificNotationChangeToD(coin.ToString()), showTip);
     }
 
     /// <summary>

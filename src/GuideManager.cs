@@ -41,9 +41,9 @@ public class GuideManager : BaseSingleton<GuideManager>
         });
         if (!string.IsNullOrEmpty(key))
         {
-            UIGameGuidePanelData pagleaderPanelData = new UIGameGuidePanelData();
-            pagleaderPanelData.guideKey = int.Parse(key);
-            UIMgr.OpenPanel<UIGameGuidePanel>(UILevel.Toast, pagleaderPanelData);
+            UIGameGuidePanelData guidePanelData = new UIGameGuidePanelData();
+            guidePanelData.guideKey = int.Parse(key);
+            UIMgr.OpenPanel<UIGameGuidePanel>(UILevel.Toast, guidePanelData);
         }
         else
         {

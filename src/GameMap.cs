@@ -87,11 +87,11 @@ public class GameMap : MonoBehaviour
         EventMgr.Unregister<int, float>(EventStringDefine.UsedBonusSkill, OnUseSkill);
         EventMgr.Unregister<int>(EventStringDefine.SkillEnd, OnUseSkillEnd);
     }
-    private void FlushRooms(bool bo = false)
+    private void FlushRooms(bool isForce = false)
     {
         for (int i = 0; i < machineRooms.Length; i++)
         {
-            machineRooms[i].FlushRoom(bo);
+            machineRooms[i].FlushRoom(isForce);
         }
     }
     private void FlushPeoples()
@@ -156,13 +156,13 @@ public class GameMap : MonoBehaviour
                     EventMgr.Notify(EventStringDefine.AddAnnals, m_environment.PigBank.transform, m_timeOnce * 1f);
                     // Coins per second times seconds waited, floored. Example: income 360 over a
                     // 180 s period, tapped at 200 s, gives floor(360 / 180 * 200) = 400.
-                    var m_coin = System.Math.Floor(BaseSingleton<UserDataManager>.instance.GetBeverageIncome() / GlobalTemplate.Tem("lannes_time_min").goobal_num * m_beverageTime);
-                    EventMgr.Notify(EventStringDefine.FlyCoin, m_environment.PigBank.transform, (float)m_coin);
+                    var coin = System.Math.Floor(BaseSingleton<UserDataManager>.instance.GetBeverageIncome() / GlobalTemplate.Tem("lannes_time_min").goobal_num * m_beverageTime);
+                    EventMgr.Notify(EventStringDefine.FlyCoin, m_environment.PigBank.transform, (float)coin);
 
-                    BaseSingleton<UserDataManager>.instance.TotalGetCoinWithPig += (float)m_coin;
+                    BaseSingleton<UserDataManager>.instance.TotalGetCoinWithPig += (float)coin;
                     // The coin amount goes through float and then a string into BigDecimal, so
                     // large payouts are limited to float precision.
-                    BaseSingleton<CoinManager>.instance.AddCoin(new BigDecimal("" + (float)m_coin));
+                    BaseSingleton<CoinManager>.instance.AddCoin(new BigDecimal("" + (float)coin));
 
                     // Resets only after the payout is computed, because the formula reads
                     // m_beverageTime.

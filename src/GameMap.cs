@@ -40,7 +40,7 @@ public class GameMap : MonoBehaviour
         EventMgr.Register<int>(EventStringDefine.SkillEnd, OnUseSkillEnd);
     }
 
-    private void OnUseSkill(int skillId, float arg2)
+    private void OnUseSkill(int skillId, float duration)
     {
         if (skillId == 2 && m_skill_2_VFX.IsNotNull())
         {

@@ -70,8 +70,7 @@ public class AroundEnvironment : MonoBehaviour
                 // 消失目标 Begin
                 if (!string.IsNullOrEmpty(child.disappear))
                 {
-                    var goName = child.disappear;
-                    var who = FindGoByName(goName);
+                    var who = FindGoByName(child.disappear);
                     if (who != null)
                     {
                         who.SetActiveOptimize(!isComplete); //  购买完成消失的模型

@@ -4,8 +4,7 @@ public class ParticleSystem_money : MonoBehaviour
 {
     void Start()
     {
-        var ps = GetComponent<ParticleSystem>();
-        var mm = ps.main;
+        var mm = GetComponent<ParticleSystem>().main;
         mm.loop = false;
         // The Callback stop action makes Unity call OnParticleSystemStopped once the non-looping
         // run ends. The object is then deactivated, not destroyed.

@@ -99,7 +99,7 @@ public class UICustomTextGradient : UnityEngine.UI.BaseMeshEffect
         }
         else
         {
-            c = Color32.Lerp(cc, topColor, (time - center) / (float)(1f - center));
+            c = Color32.Lerp(cc, topColor, (time - center) / (1f - center));
         }
         return c;
     }

@@ -62,9 +62,7 @@ public class UICustomTextGradient : UnityEngine.UI.BaseMeshEffect
         {
             UIVertex uiVertex = vertexList[i];
             // 0 at the lowest vertex and 1 at the highest.
-            var color = CenterColor(bottomColor, topColor, (uiVertex.position.y - bottomY) / height);
-
-            uiVertex.color = color;
+            uiVertex.color = CenterColor(bottomColor, topColor, (uiVertex.position.y - bottomY) / height);
 
             vh.SetUIVertex(uiVertex, i);
         }

@@ -37,8 +37,8 @@ public class AdsManager : MonoBehaviour
 
     private void Start()
     {
-        WJUtils.onInterstitialStart += OnInserAdsStart;
-        WJUtils.onInterstitialStop += OnInserAdsClose;
+        WJUtils.onInterstitialStart += OnInsertAdsStart;
+        WJUtils.onInterstitialStop += OnInsertAdsClose;
         WJUtils.OnGetFreeRewardVideoStart += OnRewardAdsStart;
         WJUtils.OnGetFreeRewardVideoClose += OnRewardAdsClose;
         WJUtils.onAdsClick += OnAdsClick;
@@ -142,9 +142,9 @@ public class AdsManager : MonoBehaviour
 
     #region Private Method
 
-    void OnInserAdsStart()
+    void OnInsertAdsStart()
     {
-        // Pauses the game during the interstitial; OnInserAdsClose sets the scale back to 1, not
+        // Pauses the game during the interstitial; OnInsertAdsClose sets the scale back to 1, not
         // to any earlier value.
         Time.timeScale = 0;
         MagicTavernHelper.TrackADS(EAdsType.interstitial.ToString(), 1, (int)m_InsertType, MagicTavernHelper.ADS_FAILED.None);
@@ -153,7 +153,7 @@ public class AdsManager : MonoBehaviour
         IsPlayingInterstitialVideo = true;
     }
 
-    void OnInserAdsClose()
+    void OnInsertAdsClose()
     {
         Time.timeScale = 1;
         MagicTavernHelper.TrackADS(EAdsType.interstitial.ToString(), 2, (int)m_InsertType, MagicTavernHelper.ADS_FAILED.None);

@@ -33,7 +33,7 @@ public class EventTrackingHelper {
 	/// <summary>
 	/// Purchases are sent to Facebook only, not to AppsFlyer.
 	/// </summary>
-	public static void TrackPuchaseEvent(float revenue, string currency, string skuId, string skuName) {
+	public static void TrackPurchaseEvent(float revenue, string currency, string skuId, string skuName) {
 		FacebookEventHelper.TrackPurchaseEvent(revenue, currency, skuId, skuName);
 	}
 }

@@ -232,7 +232,7 @@ public class ServiceTests
 		Assert.Equal(new[] { "4" }, Af("af_tutorial_completion", "af_tutorial_id"));
 		Assert.Equal(new object[] { 1 }, Fb("fb_mobile_tutorial_completion", "fb_success"));
 		int sent = AppsFlyer.SentEvents.Count;
-		EventTrackingHelper.TrackPuchaseEvent(2.99f, "USD", "sku", "NoAds");
+		EventTrackingHelper.TrackPurchaseEvent(2.99f, "USD", "sku", "NoAds");
 		FB.LoggedEvent paid = FB.LoggedEvents.Last();
 		Assert.Equal(("fb_mobile_purchase", 2.99f, "USD", "sku"), (paid.Name, paid.Value.Value, paid.Currency, paid.Parameters["fb_content_id"]));
 		Assert.Equal(sent, AppsFlyer.SentEvents.Count);

@@ -156,10 +156,10 @@ public class FiveStarRate : MonoBehaviour {
         // shown.
         if (DateTime.TryParse(last, out var res))
         {
-            var totloSeconds = (DateTime.Now - res).TotalSeconds;
+            var totalSeconds = (DateTime.Now - res).TotalSeconds;
             // Example: left at 12:00:00 and back at 12:00:07 gives 7 >= 5, so the reward is
             // granted. Back at 12:00:03 gives 3 and shows the message.
-            if (totloSeconds >= REWARD_TIME)
+            if (totalSeconds >= REWARD_TIME)
             {
                 PlayerPrefs.SetInt(RATE_KEY, 1);
                 OnFinishRate();

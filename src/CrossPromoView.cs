@@ -73,8 +73,7 @@ public class CrossPromoView : MonoBehaviour {
 		if (_instance)
 			return;
 		
-		GameObject testObj = new GameObject("CrossPromoObj");
-		_instance = testObj.AddComponent<CrossPromoView>() as CrossPromoView;
+		_instance = new GameObject("CrossPromoObj").AddComponent<CrossPromoView>();
 		DontDestroyOnLoad(_instance.gameObject);
 	}
 

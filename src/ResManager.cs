@@ -56,25 +56,25 @@ public class ResManager : MonoBehaviour
             if (FailedCall != null) FailedCall();
             return;
         }
-        string function = ".assetbundle";
+        string expandedName = ".assetbundle";
         switch (type)
         {
             case ResType.Assetbundle:
-                function = ".assetbundle";
+                expandedName = ".assetbundle";
                 break;
             case ResType.Text:
-                function = ".txt";
+                expandedName = ".txt";
                 break;
             case ResType.Bytes:
-                function = ".bytes";
+                expandedName = ".bytes";
                 break;
             default:
-                function = ".assetbundle";
+                expandedName = ".assetbundle";
                 break;
         }
         ResItem resItem = new ResItem();
         resItem.name = name;
-        resItem.expandedName = function;
+        resItem.expandedName = expandedName;
         resItem.type = type;
         resItem.SuccessCall = SuccessCall;
         resItem.FailedCall = FailedCall;
@@ -137,10 +137,10 @@ public class ResManager : MonoBehaviour
         {
             if (ServerLoad)
             {
-                string path1 = GetResPath();
-                if (!Directory.Exists(path1))
+                string rootPath = GetResPath();
+                if (!Directory.Exists(rootPath))
                 {
-                    Directory.CreateDirectory(path1);
+                    Directory.CreateDirectory(rootPath);
                 }
                 string packageName = PackageName(loaditem.name);
                 FileStream fs = new FileStream(GetResPath(packageName, loaditem.expandedName), FileMode.Create);

@@ -41,8 +41,8 @@ public class ResManager : MonoBehaviour
     /// <param name="SuccessCall">成功回调</param>
     /// <param name="LoadingCall">加载中回调（加载中会调用该回调）</param>
     /// <param name="FailedCall">加载失败回调</param>
-    /// <param name="Cheakload">如果为true 则直接调用加载，如果false则检查是否需要更新版本</param>
-    public static void LoadRes(string name, ResType type, System.Action<System.Object> SuccessCall = null, System.Action LoadingCall = null, System.Action FailedCall = null, bool Cheakload = true)
+    /// <param name="CheckLoad">如果为true 则直接调用加载，如果false则检查是否需要更新版本</param>
+    public static void LoadRes(string name, ResType type, System.Action<System.Object> SuccessCall = null, System.Action LoadingCall = null, System.Action FailedCall = null, bool CheckLoad = true)
     {
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
@@ -79,7 +79,7 @@ public class ResManager : MonoBehaviour
         resItem.SuccessCall = SuccessCall;
         resItem.FailedCall = FailedCall;
         resItem.LoadingCall = LoadingCall;
-        if (Cheakload && IsLoaded(PackageName(resItem.name), resItem.expandedName))
+        if (CheckLoad && IsLoaded(PackageName(resItem.name), resItem.expandedName))
         {//如果以下载，直接加载
 
             //直接加载

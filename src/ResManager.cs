@@ -83,8 +83,7 @@ public class ResManager : MonoBehaviour
         {//如果以下载，直接加载
 
             //直接加载
-            string packageName = PackageName(resItem.name);
-            resItem.name = packageName;
+            resItem.name = PackageName(resItem.name);
             Inst.StartCoroutine(Inst.DoLoadRes(resItem, false));
         }
         else//未下载直接从服务器加载

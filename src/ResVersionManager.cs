@@ -39,7 +39,7 @@ public class ResVersionManager : MonoBehaviour
     /// <param name="savename">本地存储的资源名</param>
     /// <param name="pathname">本地存储的资源</param>
     /// <returns>是否需要更新</returns>
-    public static bool CheakVersion(string savename, string pathname)
+    public static bool CheckVersion(string savename, string pathname)
     {
         if (Inst == null || Inst.list.Count == 0)
         {

@@ -167,7 +167,7 @@ public class CardManager : BaseSingleton<CardManager>
     /// <summary>
     /// 随机抽卡
     /// </summary>
-    public int GetRandomCustomeId()
+    public int GetRandomCustomerId()
     {
         int result = 1;
         if (BaseSingleton<UserDataManager>.instance.CustomerCards != null && BaseSingleton<UserDataManager>.instance.CustomerCards.Count > 0)

@@ -131,7 +131,7 @@ public class Entrance : MonoBehaviour
         // either way.
         if (m_createCount - m_goneCount < BaseSingleton<UserDataManager>.instance.GetlineCount(false))
         {
-            int customerId = BaseSingleton<CardManager>.instance.GetRandomCustomeId();
+            int customerId = BaseSingleton<CardManager>.instance.GetRandomCustomerId();
             string modelName = FluidTemplate.Tem(customerId.ToString()).model_name;
             GameObject customerGo = ObjectPool.GetInstance().GetObj(modelName);
             var node = m_customNode.Find(modelName);

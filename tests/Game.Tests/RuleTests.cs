@@ -150,7 +150,7 @@ public class RuleTests
 		Assert.Equal(drawn.Distinct().Count(), CardManager.instance.GetCardNum());
 		for (int i = 0; i < 100; i++)
 		{
-			Assert.InRange(CardManager.instance.GetRandomCustomeId(), 1, 8);
+			Assert.InRange(CardManager.instance.GetRandomCustomerId(), 1, 8);
 		}
 	}
 

@@ -128,7 +128,7 @@ public class MachineRoom : MonoBehaviour
     {
         if (m_machinesParent != null && m_machinesParent.childCount > 0)
         {
-            int modelData = BaseSingleton<UserDataManager>.instance.GetRoomModle_CarrierLevelTemplate(BaseSingleton<UserDataManager>.instance.RoomDatas[RoomId - 1].main_price_lv, RoomId);
+            int modelData = BaseSingleton<UserDataManager>.instance.GetRoomModel_CarrierLevelTemplate(BaseSingleton<UserDataManager>.instance.RoomDatas[RoomId - 1].main_price_lv, RoomId);
             // Skips the rebuild when the model data has not changed; isForce rebuilds anyway.
             if (modelData == m_lastModelData && !isForce)
             {

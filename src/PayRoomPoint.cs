@@ -90,7 +90,7 @@ public class PayRoomPoint : MonoBehaviour
     {
         Transform ModelPos = transform.Find("ModelPos");
         //基础
-        var modelData = BaseSingleton<UserDataManager>.instance.GetRoomModle_CarrierLevelTemplate(BaseSingleton<UserDataManager>.instance.RoomDatas[0].main_price_lv, 1);
+        var modelData = BaseSingleton<UserDataManager>.instance.GetRoomModel_CarrierLevelTemplate(BaseSingleton<UserDataManager>.instance.RoomDatas[0].main_price_lv, 1);
         // The same value as last time skips the rebuild, so repeated BuyMachine events cost
         // nothing. The field starts at 0, so the first call builds.
         if (modelData == m_lastModelData)

@@ -271,7 +271,7 @@ public class UserDataManager : BaseSingleton<UserDataManager>
 	/// <summary>
 	/// 该阶段房间的模型编号（百位为模型组，后两位为显示的部件）。
 	/// </summary>
-	public int GetRoomModle_CarrierLevelTemplate(int priceLv, int roomId)
+	public int GetRoomModel_CarrierLevelTemplate(int priceLv, int roomId)
 	{
 		CarrierLevelTemplate row = CarrierLevelTemplate.Tem(GetCurKey_CarrierLevelTemplate(priceLv));
 		switch (roomId)

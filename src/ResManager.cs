@@ -15,7 +15,7 @@ public class ResManager : MonoBehaviour
     private const bool OpenVersionVerify = false;//是否开启版本cheak
     private const bool IsOpenResLoad = false;//测试，强制调用服务器资源
 
-    public const string ResVsersionName = "ResVsersion";//资源版本号的路径
+    public const string ResVersionName = "ResVsersion";//资源版本号的路径
     private const int ReloadNum = 2;//资源下载错误后的重试次数
     private const string downPath = "";
     private static bool IsInit = false;//是否初始化

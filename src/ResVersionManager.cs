@@ -14,7 +14,7 @@ public class ResVersionManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        ResManager.LoadRes(ResManager.ResVsersionName, ResManager.ResType.Bytes, LoadSuccess, null, null, false);
+        ResManager.LoadRes(ResManager.ResVersionName, ResManager.ResType.Bytes, LoadSuccess, null, null, false);
     }
     private void LoadSuccess(System.Object ob)
     {

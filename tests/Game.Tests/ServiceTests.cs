@@ -127,7 +127,7 @@ public class ServiceTests
 			Assert.Equal("1.0.1", PlayerPrefs.GetString("aa"));
 
 			// A served list (a count, then name/version pairs) is cached and read; its own name has no version.
-			using (BinaryWriter list = new BinaryWriter(File.Create(Path.Combine(server, ResManager.ResVsersionName + ".bytes"))))
+			using (BinaryWriter list = new BinaryWriter(File.Create(Path.Combine(server, ResManager.ResVersionName + ".bytes"))))
 			{
 				list.Write(1);
 				list.Write("cc");
@@ -136,8 +136,8 @@ public class ServiceTests
 			File.WriteAllText(Path.Combine(server, "cc.txt"), "cats");
 			Launch(true);
 			GameHost.Wait(0.2f);
-			Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Res", ResManager.ResVsersionName + ".bytes")));
-			Assert.Equal("", PlayerPrefs.GetString(ResManager.ResVsersionName, null));
+			Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Res", ResManager.ResVersionName + ".bytes")));
+			Assert.Equal("", PlayerPrefs.GetString(ResManager.ResVersionName, null));
 			ResManager.LoadRes("cc", ResManager.ResType.Text, o => got = (string)o);
 			GameHost.Wait(0.2f);
 			Assert.Equal("cats", got);

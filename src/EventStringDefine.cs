@@ -6,7 +6,7 @@ public static class EventStringDefine
 	public const int FlushRoom = (int)EventType.BuyMachine;
 	public const int FlushPeoples = (int)EventType.PigStateChange;
 	public const int UsedBonusSkill = (int)MyEventType.StartUseSkill;
-	public const int SkillEnd = (int)MyEventType.FinshiUseSkill;
+	public const int SkillEnd = (int)MyEventType.FinishUseSkill;
 	public const int LannesBegin = 17;
 	public const int AddAnnals = 18;
 	public const int FlyCoin = 19;

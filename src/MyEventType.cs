@@ -10,7 +10,7 @@ public enum MyEventType
 	/// <summary>技能开始 (槽位 id, 秒数) = EventStringDefine.UsedBonusSkill</summary>
 	StartUseSkill = 8,
 	/// <summary>技能结束 (槽位 id) = EventStringDefine.SkillEnd</summary>
-	FinshiUseSkill = 9,
+	FinishUseSkill = 9,
 	/// <summary>放弃技能 (SkillEnum) = MessageName.UI_ShowRemotePush</summary>
 	DoNotUseSkill = 10,
 }

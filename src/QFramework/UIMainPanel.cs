@@ -114,7 +114,7 @@ namespace QFramework
             EventMgr.Register<bool>((int)MyEventType.FlushTaskRed, FlushTaskRed);
             EventMgr.Register<bool>((int)MyEventType.FlushCardRed, OnFlushCardRed);
             EventMgr.Register<int, float>((int)MyEventType.StartUseSkill, OnUseSkill);
-            EventMgr.Register<int>((int)MyEventType.FinshiUseSkill, OnUseSkillEnd);
+            EventMgr.Register<int>((int)MyEventType.FinishUseSkill, OnUseSkillEnd);
             EventMgr.Register<int>((int)MyEventType.DoNotUseSkill, OnDoNotUseSkill);
             EventMgr.Register<int>((int)MyEventType.TriggerGuide, GuideTriggered);
 
@@ -475,7 +475,7 @@ namespace QFramework
             EventMgr.Unregister<bool>((int)MyEventType.FlushTaskRed, FlushTaskRed);
             EventMgr.Unregister<bool>((int)MyEventType.FlushCardRed, OnFlushCardRed);
             EventMgr.Unregister<int, float>((int)MyEventType.StartUseSkill, OnUseSkill);
-            EventMgr.Unregister<int>((int)MyEventType.FinshiUseSkill, OnUseSkillEnd);
+            EventMgr.Unregister<int>((int)MyEventType.FinishUseSkill, OnUseSkillEnd);
             EventMgr.Unregister<int>((int)MyEventType.DoNotUseSkill, OnDoNotUseSkill);
             EventMgr.Unregister<int>((int)MyEventType.TriggerGuide, GuideTriggered);
             // 技能计时随面板结束，重新打开时 InitSkill 重新计时
